@@ -1,0 +1,71 @@
+namespace PrinoVex.UIFramework
+{
+    using System.ComponentModel;
+    using System.Globalization;
+    using System.Windows.Forms;
+
+    public class XPListView : ListView
+    {
+        private XPListViewItemCollection m_items;
+
+        public XPListView()
+        {
+            m_items = new XPListViewItemCollection(this);
+        }
+
+        public new XPListViewItemCollection Items
+        {
+            get { return m_items; }
+        }
+    }
+
+    public class XPListViewItem : ListViewItem
+    {
+        private int m_groupIndex;
+
+        public XPListViewItem()
+        {
+        }
+
+        public XPListViewItem(string text)
+            : base(text)
+        {
+        }
+
+        public XPListViewItem(string text, int imageIndex, int groupIndex)
+            : base(text, imageIndex)
+        {
+            m_groupIndex = groupIndex;
+        }
+
+        public int GroupIndex
+        {
+            get { return m_groupIndex; }
+            set { m_groupIndex = value; }
+        }
+    }
+
+    public static class ListViewAPI
+    {
+        public static void AddItemToGroup(XPListView listView, int itemIndex, int groupIndex)
+        {
+            if (groupIndex >= 0 && groupIndex < listView.Groups.Count)
+                listView.Groups[groupIndex].Items.Add(listView.Items[itemIndex]);
+        }
+    }
+
+    public class XPListViewGroupConverter : TypeConverter
+    {
+        public override bool CanConvertTo(ITypeDescriptorContext context, System.Type destinationType)
+        {
+            return destinationType == typeof(string) || base.CanConvertTo(context, destinationType);
+        }
+
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, System.Type destinationType)
+        {
+            if (destinationType == typeof(string) && value is XPListViewGroup)
+                return value.ToString();
+            return base.ConvertTo(context, culture, value, destinationType);
+        }
+    }
+}
