@@ -56,11 +56,10 @@ namespace PrinoVex.ExportMigration
                 m_AdRootDSE = new DirectoryEntry("LDAP://rootDSE");
                 if (m_AdRootDSE.Properties["defaultNamingContext"].Value != null)
                 {
-                    m_AdRoot = new DirectoryEntry("LDAP://" + m_AdRootDSE.Properties["defaultNamingContext"].Value);
+                    m_AdRoot = new DirectoryEntry("LDAP://" + m_AdRootDSE.Properties["dnsHostName"].Value + "/" + m_AdRootDSE.Properties["defaultNamingContext"].Value);
                     m_DomainName = m_AdRootDSE.Properties["defaultNamingContext"].Value.ToString();
 
-                    DirectoryEntryConfiguration objDirConfig = m_AdRoot.Options;
-                    ExportToPstUsrCntrl.m_ADServerName = objDirConfig.GetCurrentServerName();
+                    ExportToPstUsrCntrl.m_ADServerName = m_AdRootDSE.Properties["dnsHostName"].Value.ToString();
 
                     if (ExportToPstUsrCntrl.m_ExchServerNameHashTable != null)
                         ExportToPstUsrCntrl.m_ExchServerNameHashTable.Clear();
