@@ -1,7 +1,7 @@
 namespace PrinoVex.UIFramework
 {
     using System.ComponentModel;
-    using System.Globalization;
+    using System.Reflection;
     using System.Windows.Forms;
 
     public class XPListView : ListView
@@ -11,6 +11,10 @@ namespace PrinoVex.UIFramework
         public XPListView()
         {
             m_items = new XPListViewItemCollection(this);
+            // Mono's ListView shows the items of a collection of its own: make it this one
+            FieldInfo fldItems = typeof(ListView).GetField("items", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (fldItems != null && fldItems.FieldType == typeof(ListView.ListViewItemCollection))
+                fldItems.SetValue(this, m_items);
         }
 
         public new XPListViewItemCollection Items
@@ -56,16 +60,5 @@ namespace PrinoVex.UIFramework
 
     public class XPListViewGroupConverter : TypeConverter
     {
-        public override bool CanConvertTo(ITypeDescriptorContext context, System.Type destinationType)
-        {
-            return destinationType == typeof(string) || base.CanConvertTo(context, destinationType);
-        }
-
-        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, System.Type destinationType)
-        {
-            if (destinationType == typeof(string) && value is XPListViewGroup)
-                return value.ToString();
-            return base.ConvertTo(context, culture, value, destinationType);
-        }
     }
 }

@@ -27,6 +27,7 @@ namespace PrinoVex
             LockUI = new object();
 
             Thread tdUpdateFileUI = new Thread(UpdateUI);
+            tdUpdateFileUI.IsBackground = true;
             tdUpdateFileUI.Start();
             eventHandler.Set();
         }
