@@ -45,6 +45,8 @@ namespace PrinoVex.UIFramework
         {
             try
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                    return false; // Mono's config.Save() empties the file when it protects a section
                 Configuration config = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                 ConfigurationSection myConfigSection = config.GetSection(p_strSectName);
                 if (!myConfigSection.SectionInformation.IsProtected)
