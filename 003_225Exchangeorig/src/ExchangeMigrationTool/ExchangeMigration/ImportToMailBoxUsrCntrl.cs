@@ -1013,7 +1013,7 @@ namespace PrinoVex.ExportImportMigration
                     }
                 }
                 btn_Import.Enabled = true;
-                btnAddFolder.Enabled = true;
+                btnAddFolder.Enabled = !m_bIsDemoVersion;
                 btnAddPST.Enabled = true;
                 btn_Previous.Enabled = true;
                 btnSearch.Enabled = false;
