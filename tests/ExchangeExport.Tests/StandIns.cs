@@ -6,6 +6,9 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
+// DialogCloser closes every modal window of the process: tests that open them must not overlap.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ExchangeExport.Tests
 {
     /// <summary>

@@ -49,6 +49,7 @@ namespace PrinoVex.ExportImportMigration
             this.ClientSize = new Size(420, 330);
             Label lblHeader = new Label();
             lblHeader.BackgroundImage = global::PrinoVex.ExportMigration.Properties.Resources.sectionheader;
+            lblHeader.BackColor = Color.MidnightBlue;
             lblHeader.ForeColor = Color.White;
             lblHeader.Font = new Font("Verdana", 8.25F, FontStyle.Bold);
             lblHeader.Text = "Exchange Server Details";
