@@ -48,7 +48,7 @@ namespace PrinoVex.ExportImportMigration
             this.mainPanel.Dock = DockStyle.Fill;
             this.Controls.Add(this.mainPanel);
             this.Controls.Add(this.mainToolStrip);
-            this.ClientSize = new Size(800, 520);
+            this.ClientSize = new Size(800, 580);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = MessageClass.strAppTitle + " " + MessageClass.strDisplayVersion;
             this.FormClosing += new FormClosingEventHandler(this.MainForm_FormClosing);
