@@ -37,7 +37,6 @@ namespace PrinoVex.ExportMigration
             // lblMessage
             // 
             this.lblMessage.Dock = DockStyle.Fill;
-            this.lblMessage.Font = new Font("Verdana", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lblMessage.Name = "lblMessage";
             this.lblMessage.TextAlign = ContentAlignment.MiddleCenter;
             // 
