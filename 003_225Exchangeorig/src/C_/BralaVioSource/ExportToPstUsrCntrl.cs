@@ -160,7 +160,6 @@ namespace PrinoVex.ExportImportMigration
         {
             try
             {
-                ObjectHolder.obj_isCopyDone = false;
                 PrinoVex.ExportMigration.Processing prcs = new PrinoVex.ExportMigration.Processing();
                 prcs.ShowDialog();
             }
@@ -187,6 +186,7 @@ namespace PrinoVex.ExportImportMigration
                 try
                 {
                     ObjectHolder.obj_ProcessingTextMsg = MessageClass.strProcessing;
+                    ObjectHolder.obj_isCopyDone = false;
                     Thread oThread1 = new Thread(showProcess);
                     oThread1.Name = "ShowProcessing";
                     oThread1.Start();
