@@ -19,7 +19,8 @@ namespace ExchangeExport.Tests
     {
         private const string Store = "Mailbox Store (EXCH01)";
 
-        // Fills the Exchange details dialog and presses OK; keeps the status report open until the import ends.
+        // Fills the Exchange details dialog and presses OK; keeps the status report open until the import ends
+        // (reacting to its OK button, not waiting inside the program's own message loop).
         private static Func<Form, DialogResult> Answer(string server, string store, List<string> report = null)
         {
             return form =>
@@ -38,9 +39,17 @@ namespace ExchangeExport.Tests
                 StatusReport status = form as StatusReport;
                 if (status != null)
                 {
-                    while (!status.btnOk.Enabled) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-                    foreach (DataGridViewRow row in status.grdvwComplete.Rows)
-                        report.Add(string.Join(",", row.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
+                    bool finished = false;
+                    status.FormClosing += (s, e) => e.Cancel = !finished;
+                    status.btnOk.EnabledChanged += (s, e) =>
+                    {
+                        if (finished || !status.btnOk.Enabled) return;
+                        finished = true;
+                        foreach (DataGridViewRow row in status.grdvwComplete.Rows)
+                            report.Add(string.Join(",", row.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
+                        status.Close();
+                    };
+                    return DialogResult.None;
                 }
                 return DialogResult.OK;
             };
