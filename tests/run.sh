@@ -5,17 +5,19 @@ cd "$(dirname "$0")/.."
 bash stubs/activedirectory/start.sh
 dotnet build ExchangeExport.slnx
 set +e
-# The program draws from a second UI thread (the processing window, alerts from worker threads);
-# Mono's libgdiplus can then, rarely, leave the test process stuck: such a run is ended and run again once.
-for attempt in 1 2; do
-  timeout 600 xvfb-run -a dotnet test tests/ExchangeExport.Tests --no-build 2>&1 | tee /tmp/prinovex-test.log
-  status=${PIPESTATUS[0]}
-  [ "$status" = 124 ] || break
+total=$(dotnet test tests/ExchangeExport.Tests --no-build --list-tests | grep -c '^    ')
+# The program shows windows from worker threads (processing window, alerts); under Mono the test
+# process can then stay stuck while its test domain unloads, after every test has reported. Such a
+# run is ended after a time limit and judged by the results it reported for every test.
+timeout 900 xvfb-run -a dotnet test tests/ExchangeExport.Tests --no-build --logger "console;verbosity=normal" 2>&1 | tee /tmp/prinovex-test.log
+status=${PIPESTATUS[0]}
+passed=$(grep -c '^  Passed ' /tmp/prinovex-test.log)
+failed=$(grep -c '^  Failed ' /tmp/prinovex-test.log)
+if [ "$status" = 124 ]; then
   pkill -f testhost.net48 || true
-  echo "test run stuck; running again"
-done
-summary=$(grep -E "(Passed|Failed)! +- +Failed:" /tmp/prinovex-test.log | tail -n 1)
-failed=$(echo "$summary" | sed -E 's/.*Failed: *([0-9]+).*/\1/')
-passed=$(echo "$summary" | sed -E 's/.*Passed: *([0-9]+).*/\1/')
-echo "tests: ${passed:-0} passed, ${failed:-0} failed"
+  echo "test process stuck after $((passed + failed)) of $total tests; ended"
+  [ $((passed + failed)) = "$total" ] && [ "$failed" = 0 ] && status=0
+fi
+[ $((passed + failed)) = "$total" ] || { [ "$status" = 0 ] && status=1; }
+echo "tests: $passed passed, $failed failed"
 exit $status
