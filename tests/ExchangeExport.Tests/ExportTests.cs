@@ -76,23 +76,15 @@ namespace ExchangeExport.Tests
             {
                 StatusReport report = f as StatusReport;
                 if (report != null)
-                {
-                    bool finished = false;
-                    report.FormClosing += (s, e) => e.Cancel = !finished;
-                    report.btnOk.EnabledChanged += (s, e) =>
+                    return StandIns.KeepOpenUntilDone(report, () =>
                     {
-                        if (finished || !report.btnOk.Enabled) return;
-                        finished = true;
                         foreach (DataGridViewRow row in report.grdvwComplete.Rows)
                             rows.Add(string.Join(",", row.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
                         Get<SaveFileDialog>(report, "saveFileDialog1").FileName = csv;
                         report.btnSaveReport.PerformClick();
                         rows.AddRange(File.Exists(csv) ? File.ReadAllLines(csv) : new string[0]);
                         File.Delete(csv);
-                        report.Close();
-                    };
-                    return DialogResult.None;
-                }
+                    });
                 // Mono's save dialog takes its file name through its own Save button.
                 Button save = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save");
                 if (save != null) save.PerformClick();

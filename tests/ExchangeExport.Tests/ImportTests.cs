@@ -38,19 +38,11 @@ namespace ExchangeExport.Tests
                 }
                 StatusReport status = form as StatusReport;
                 if (status != null)
-                {
-                    bool finished = false;
-                    status.FormClosing += (s, e) => e.Cancel = !finished;
-                    status.btnOk.EnabledChanged += (s, e) =>
+                    return StandIns.KeepOpenUntilDone(status, () =>
                     {
-                        if (finished || !status.btnOk.Enabled) return;
-                        finished = true;
                         foreach (DataGridViewRow row in status.grdvwComplete.Rows)
                             report.Add(string.Join(",", row.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
-                        status.Close();
-                    };
-                    return DialogResult.None;
-                }
+                    });
                 return DialogResult.OK;
             };
         }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using PrinoVex.ExportImportMigration;
 
 // DialogCloser closes every modal window of the process: tests that open them must not overlap.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -38,6 +39,21 @@ namespace ExchangeExport.Tests
         }
 
         public static void Init() { }
+
+        // Keeps a status report open until its run ends (its OK button is enabled), then calls finished and closes it.
+        public static DialogResult KeepOpenUntilDone(StatusReport report, Action finished)
+        {
+            bool done = false;
+            report.FormClosing += (s, e) => e.Cancel = !done;
+            report.btnOk.EnabledChanged += (s, e) =>
+            {
+                if (done || !report.btnOk.Enabled) return;
+                done = true;
+                finished();
+                report.Close();
+            };
+            return DialogResult.None;
+        }
 
         public static string NewTempDir(string name)
         {
