@@ -18,11 +18,6 @@ namespace ExchangeExport.Tests
     /// </summary>
     public class ExportTests
     {
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         private static TreeNode Child(TreeNode parent, string text)
         {
             return parent.Nodes.Cast<TreeNode>().Single(n => n.Text == text);
@@ -42,7 +37,7 @@ namespace ExchangeExport.Tests
             form.Show();
             ((MigrationOptionUsrControl)form.mainPanel.Controls[0]).btnExportToPst.PerformClick();
             page = form.m_ExprttopstUC;
-            domain = Get<TreeView>(page, "tvwExchDomain").Nodes.Cast<TreeNode>().Single();
+            domain = StandIns.Get<TreeView>(page, "tvwExchDomain").Nodes.Cast<TreeNode>().Single();
             return form;
         }
 
@@ -53,17 +48,17 @@ namespace ExchangeExport.Tests
             page.btn_Next.PerformClick();
             UsrCntl_DateFilter filter = form.m_DatefilterUC;
             filter.chkJournal.Checked = false;
-            Get<CheckBox>(filter, "chkNotes").Checked = false;
-            Get<CheckBox>(filter, "chkbx_RcvdInterval").Checked = true;
-            Get<DateTimePicker>(filter, "dtp_From").Value = new DateTime(2024, 1, 1);
-            Get<DateTimePicker>(filter, "dtp_To").Value = new DateTime(2024, 12, 31);
+            StandIns.Get<CheckBox>(filter, "chkNotes").Checked = false;
+            StandIns.Get<CheckBox>(filter, "chkbx_RcvdInterval").Checked = true;
+            StandIns.Get<DateTimePicker>(filter, "dtp_From").Value = new DateTime(2024, 1, 1);
+            StandIns.Get<DateTimePicker>(filter, "dtp_To").Value = new DateTime(2024, 12, 31);
             return filter;
         }
 
         private static void Browse(UsrCntl_DateFilter filter, string folder)
         {
-            Get<FolderBrowserDialog>(filter, "folderBrowserdlg").SelectedPath = folder;
-            Get<Button>(filter, "btnBrowse").PerformClick();
+            StandIns.Get<FolderBrowserDialog>(filter, "folderBrowserdlg").SelectedPath = folder;
+            StandIns.Get<Button>(filter, "btnBrowse").PerformClick();
         }
 
         // Exports Carol into dest; returns the rows of the status report and of the report it saved.
@@ -76,11 +71,9 @@ namespace ExchangeExport.Tests
             {
                 StatusReport report = f as StatusReport;
                 if (report != null)
-                    return StandIns.KeepOpenUntilDone(report, () =>
+                    return StandIns.KeepOpenUntilDone(report, rows, () =>
                     {
-                        foreach (DataGridViewRow row in report.grdvwComplete.Rows)
-                            rows.Add(string.Join(",", row.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
-                        Get<SaveFileDialog>(report, "saveFileDialog1").FileName = csv;
+                        StandIns.Get<SaveFileDialog>(report, "saveFileDialog1").FileName = csv;
                         report.btnSaveReport.PerformClick();
                         rows.AddRange(File.Exists(csv) ? File.ReadAllLines(csv) : new string[0]);
                         File.Delete(csv);
@@ -95,7 +88,7 @@ namespace ExchangeExport.Tests
             {
                 UsrCntl_DateFilter filter = Filter(form, page, domain);
                 Browse(filter, dest);
-                Get<Button>(filter, "btnExportFinal").PerformClick();
+                StandIns.Get<Button>(filter, "btnExportFinal").PerformClick();
             }
             return rows;
         }
@@ -150,7 +143,7 @@ namespace ExchangeExport.Tests
                 carol.TreeView.SelectedNode = carol;
                 MethodInfo view = page.GetType().GetMethod("contextMenuForADTreeView_Click", BindingFlags.NonPublic | BindingFlags.Instance);
                 view.Invoke(page, new object[] { null, EventArgs.Empty });
-                FendeVoTip tip = Get<FendeVoTip>(page, "m_ToolTipFrm");
+                FendeVoTip tip = StandIns.Get<FendeVoTip>(page, "m_ToolTipFrm");
                 Assert.Equal(new[] { "CAROL", ":    9", ":    2", ":    2", ":    2", ":    2", ":    2" },
                     new[] { tip.lblHeader.Text, tip.lblMailsCnt.Text, tip.lblCalendarsCnt.Text, tip.lblContactsCnt.Text,
                             tip.lblJournalsCnt.Text, tip.lblTaskCnt.Text, tip.lblNotesCnt.Text });
@@ -167,7 +160,7 @@ namespace ExchangeExport.Tests
             using (DialogCloser closer = new DialogCloser())
             using (Open(true, out ExportToPstUsrCntrl page, out TreeNode domain))
             {
-                ArrayList selected = Get<ArrayList>(page, "arrMailBoxes");
+                ArrayList selected = StandIns.Get<ArrayList>(page, "arrMailBoxes");
                 TreeNode sales = Child(domain, "Sales");
                 sales.Checked = true;
                 Assert.True(Child(sales, "BOB").Checked && Child(Child(sales, "East"), "CAROL").Checked);
@@ -209,17 +202,17 @@ namespace ExchangeExport.Tests
             using (MainForm form = Open(false, out ExportToPstUsrCntrl page, out TreeNode domain))
             {
                 UsrCntl_DateFilter filter = Filter(form, page, domain);
-                Button export = Get<Button>(filter, "btnExportFinal");
+                Button export = StandIns.Get<Button>(filter, "btnExportFinal");
                 Assert.False(export.Enabled);
                 filter.GetType().GetMethod("btnExportFinal_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filter, new object[] { export, EventArgs.Empty });
                 Assert.Contains("Please provide a path for the destination folder.", closer.All);
 
                 Browse(filter, dest);
-                Get<DateTimePicker>(filter, "dtp_From").Value = new DateTime(2025, 1, 1);
+                StandIns.Get<DateTimePicker>(filter, "dtp_From").Value = new DateTime(2025, 1, 1);
                 export.PerformClick();
                 Assert.Contains("'From-Date' cannot be greater than 'To-Date'.", closer.All);
 
-                foreach (CheckBox category in Get<GroupBox>(filter, "gpbx_Category").Controls.OfType<CheckBox>()) category.Checked = false;
+                foreach (CheckBox category in StandIns.Get<GroupBox>(filter, "gpbx_Category").Controls.OfType<CheckBox>()) category.Checked = false;
                 export.PerformClick();
                 Assert.Contains("Please check atleast one category.", closer.All);
                 Assert.Empty(Directory.GetFiles(dest));

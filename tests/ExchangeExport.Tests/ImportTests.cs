@@ -38,18 +38,9 @@ namespace ExchangeExport.Tests
                 }
                 StatusReport status = form as StatusReport;
                 if (status != null)
-                    return StandIns.KeepOpenUntilDone(status, () =>
-                    {
-                        foreach (DataGridViewRow row in status.grdvwComplete.Rows)
-                            report.Add(string.Join(",", row.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
-                    });
+                    return StandIns.KeepOpenUntilDone(status, report);
                 return DialogResult.OK;
             };
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         // The import page shown in the main window, with the given (PST, mailbox) rows.
@@ -60,7 +51,7 @@ namespace ExchangeExport.Tests
             form.mainPanel.Controls.Clear();
             form.mainPanel.Controls.Add(page);
             form.Show();
-            DataGridView grid = Get<DataGridView>(page, "dgViewForPSTColl");
+            DataGridView grid = StandIns.Get<DataGridView>(page, "dgViewForPSTColl");
             for (int i = 0; i + 1 < rows.Length; i += 2) grid.Rows.Add(rows[i], rows[i + 1]);
             return page;
         }
@@ -71,7 +62,7 @@ namespace ExchangeExport.Tests
             using (MainForm form = new MainForm(false))
             {
                 ImportToMailBoxUsrCntrl page = Page(form, false, rows);
-                Get<CheckBox>(page, "chk_RmvDuplcate").Checked = removeDuplicates;
+                StandIns.Get<CheckBox>(page, "chk_RmvDuplcate").Checked = removeDuplicates;
                 page.btn_Import.PerformClick();
                 return closer.All;
             }
@@ -167,6 +158,18 @@ namespace ExchangeExport.Tests
         }
 
         [Fact]
+        public void PstImportedWithoutRemoveDuplicatesAddsItemsToSubfoldersTheMailboxAlreadyHas()
+        {
+            StandIns.Init();
+            string pst = SeedPst("alice");
+            int before = Counts("alice")["/Inbox/Projects:0"];
+
+            Import(false, new List<string>(), pst, "alice");
+
+            Assert.Equal(2 * before, Counts("alice")["/Inbox/Projects:0"]);
+        }
+
+        [Fact]
         public void MailboxNamesAreCheckedBeforeTheExchangeDetails()
         {
             StandIns.Init();
@@ -185,7 +188,7 @@ namespace ExchangeExport.Tests
             using (MainForm form = new MainForm(false))
             {
                 ImportToMailBoxUsrCntrl page = Page(form, false, "/tmp/a.pst", "alice", "/tmp/b.pst", "bob");
-                DataGridView grid = Get<DataGridView>(page, "dgViewForPSTColl");
+                DataGridView grid = StandIns.Get<DataGridView>(page, "dgViewForPSTColl");
                 grid.CurrentCell = grid[1, 1];
                 grid.BeginEdit(false);
                 grid.EditingControl.Text = "alice";
@@ -222,13 +225,13 @@ namespace ExchangeExport.Tests
             using (MainForm form = new MainForm(true))
             {
                 ImportToMailBoxUsrCntrl page = Page(form, true);
-                DataGridView grid = Get<DataGridView>(page, "dgViewForPSTColl");
+                DataGridView grid = StandIns.Get<DataGridView>(page, "dgViewForPSTColl");
                 MethodInfo drop = typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
                 foreach (string file in new[] { "/tmp/a.pst", "/tmp/a.pst", "/tmp/a.txt" })
                     drop.Invoke(page, new object[] { new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All) });
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Contains("PST file named \"/tmp/a.pst\" is already present in the list.", Assert.Single(closer.Texts));
-                Assert.False(Get<Button>(page, "btnAddFolder").Enabled);
+                Assert.False(StandIns.Get<Button>(page, "btnAddFolder").Enabled);
 
                 grid.Rows[0].Cells[1].Value = "one";
                 grid.Rows.Add("/tmp/b.pst", "two");

@@ -40,8 +40,9 @@ namespace ExchangeExport.Tests
 
         public static void Init() { }
 
-        // Keeps a status report open until its run ends (its OK button is enabled), then calls finished and closes it.
-        public static DialogResult KeepOpenUntilDone(StatusReport report, Action finished)
+        // Keeps a status report open until its run ends (its OK button is enabled), then adds the rows of its
+        // completed grid to rows, calls finished and closes it.
+        public static DialogResult KeepOpenUntilDone(StatusReport report, List<string> rows, Action finished = null)
         {
             bool done = false;
             report.FormClosing += (s, e) => e.Cancel = !done;
@@ -49,10 +50,18 @@ namespace ExchangeExport.Tests
             {
                 if (done || !report.btnOk.Enabled) return;
                 done = true;
-                finished();
+                foreach (DataGridViewRow row in report.grdvwComplete.Rows)
+                    rows.Add(string.Join(",", row.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
+                if (finished != null) finished();
                 report.Close();
             };
             return DialogResult.None;
+        }
+
+        // A private field of a page or form.
+        public static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         public static string NewTempDir(string name)

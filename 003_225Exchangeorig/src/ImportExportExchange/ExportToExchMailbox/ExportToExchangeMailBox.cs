@@ -871,7 +871,7 @@ namespace PrinoVex.ExportImportMigration
                    p_strFolderPath = p_strFolderPath.Replace(m_objExchMailBox.Name, "");
 
                     
-                    if (((RDOFolder2)objSubFolder).Name.Equals(((RDOFolder2)objParentFolder).Name, StringComparison.OrdinalIgnoreCase) && p_strFolderPath.Equals(p_strSourceFolderPath, StringComparison.OrdinalIgnoreCase))
+                    if (p_strSourceFolderPath.EndsWith("\\" + ((RDOFolder2)objSubFolder).Name, StringComparison.OrdinalIgnoreCase) && p_strFolderPath.Equals(p_strSourceFolderPath, StringComparison.OrdinalIgnoreCase))
                     {
                         objFolder = (RDOFolder)objSubFolder;
                         break;
