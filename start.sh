@@ -10,5 +10,7 @@ if [ ! -d "$REDEMPTION_EXCHANGE_DIR" ]; then
   cp -r stubs/exchange/. "$REDEMPTION_EXCHANGE_DIR"
 fi
 dotnet build 003_225Exchangeorig/ExchangeExport.csproj
+# Worker threads pump messages (Application.DoEvents); with X input methods on, Mono can crash.
+export MONO_WINFORMS_XIM_STYLE=disabled
 cd 003_225Exchangeorig/bin/Debug/net48
 exec mono ExchangeExport.exe

@@ -5,19 +5,38 @@ cd "$(dirname "$0")/.."
 bash stubs/activedirectory/start.sh
 dotnet build ExchangeExport.slnx
 set +e
+# The program pumps messages from worker threads (Application.DoEvents); with X input methods on,
+# Mono's X11 driver can then crash in XFilterEvent.
+export MONO_WINFORMS_XIM_STYLE=disabled
+log=/tmp/prinovex-test.log
 total=$(dotnet test tests/ExchangeExport.Tests --no-build --list-tests | grep -c '^    ')
-# The program shows windows from worker threads (processing window, alerts); under Mono the test
-# process can then stay stuck while its test domain unloads, after every test has reported. Such a
-# run is ended after a time limit and judged by the results it reported for every test.
-timeout 900 xvfb-run -a dotnet test tests/ExchangeExport.Tests --no-build --logger "console;verbosity=normal" 2>&1 | tee /tmp/prinovex-test.log
-status=${PIPESTATUS[0]}
-passed=$(grep -c '^  Passed ' /tmp/prinovex-test.log)
-failed=$(grep -c '^  Failed ' /tmp/prinovex-test.log)
-if [ "$status" = 124 ]; then
-  pkill -f testhost.net48 || true
-  echo "test process stuck after $((passed + failed)) of $total tests; ended"
-  [ $((passed + failed)) = "$total" ] && [ "$failed" = 0 ] && status=0
+reported() { echo $(($(grep -c '^  Passed ' $log) + $(grep -c '^  Failed ' $log))); }
+# Each result is reported at once. The program shows windows from worker threads (processing
+# window, alerts); under Mono the test process can then stay stuck while its test domain unloads,
+# after every test has reported. Such a run is ended a minute later and judged by its results.
+timeout 900 xvfb-run -a dotnet test tests/ExchangeExport.Tests --no-build --logger "console;verbosity=normal" \
+  -- RunConfiguration.BatchSize=1 > $log 2>&1 &
+run=$!
+tail -f --pid=$run $log &
+waited=0 stuck=""
+while kill -0 $run 2>/dev/null; do
+  sleep 5
+  [ "$(reported)" = "$total" ] && waited=$((waited + 5))
+  if [ $waited -ge 60 ] && [ -z "$stuck" ]; then
+    stuck=1
+    echo "test process stuck after all $total tests reported; ended"
+    pkill -f testhost.net48
+  fi
+done
+wait $run
+status=$?
+passed=$(grep -c '^  Passed ' $log)
+failed=$(grep -c '^  Failed ' $log)
+if [ "$status" = 124 ] || [ -n "$stuck" ]; then
+  pkill -f testhost.net48
+  [ "$status" = 124 ] && echo "test process stuck after $(reported) of $total tests; ended"
+  [ "$(reported)" = "$total" ] && [ "$failed" = 0 ] && status=0
 fi
-[ $((passed + failed)) = "$total" ] || { [ "$status" = 0 ] && status=1; }
+[ "$(reported)" = "$total" ] || { [ "$status" = 0 ] && status=1; }
 echo "tests: $passed passed, $failed failed"
 exit $status
