@@ -32,11 +32,14 @@ wait $run
 status=$?
 passed=$(grep -c '^  Passed ' $log)
 failed=$(grep -c '^  Failed ' $log)
-if [ "$status" = 124 ] || [ -n "$stuck" ]; then
+count=$((passed + failed))
+if [ "$status" = 124 ]; then
   pkill -f testhost.net48
-  [ "$status" = 124 ] && echo "test process stuck after $(reported) of $total tests; ended"
-  [ "$(reported)" = "$total" ] && [ "$failed" = 0 ] && status=0
+  echo "test process stuck after $count of $total tests; ended"
 fi
-[ "$(reported)" = "$total" ] || { [ "$status" = 0 ] && status=1; }
+if [ "$status" = 124 ] || [ -n "$stuck" ]; then
+  [ "$count" = "$total" ] && [ "$failed" = 0 ] && status=0
+fi
+[ "$count" = "$total" ] || { [ "$status" = 0 ] && status=1; }
 echo "tests: $passed passed, $failed failed"
 exit $status
