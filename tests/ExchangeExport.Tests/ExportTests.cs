@@ -4,9 +4,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using PrinoVex.ExportImportMigration;
 using PrinoVex.ExportMigration;
+using PrinoVex.Gadgets;
 using Redemption;
 using Xunit;
 
@@ -131,6 +133,29 @@ namespace ExchangeExport.Tests
                 Assert.Equal("DC01.EXAMPLE.COM", page.lblADExchActiveDirectoryNameValue.Text);
                 Assert.Contains("EXCH01", page.lblADExchExchangeServerNameValue.Text);
             }
+        }
+
+        // ADReader's path for an unreachable directory: the flag is set, then its alert is shown while the
+        // processing window is still open; once the alert is dismissed that window closes.
+        [Fact]
+        public void ProcessingWindowClosesOnceTheDirectoryAlertIsDismissed()
+        {
+            const string title = "PrinoVex - unreachable directory";
+            ObjectHolder.obj_isCopyDone = false;
+            Thread processing = new Thread(new ExportToPstUsrCntrl(null, false).showProcess);
+            processing.Start();
+            Thread.Sleep(1000);
+            ObjectHolder.obj_isCopyDone = true;
+            new Thread(() => Util.ShowAlert("PrinoVex", "unreachable directory", "alert", Choice.OK, IconType.Warning)).Start();
+            Form alert = null;
+            for (int i = 0; i < 50 && alert == null; i++)
+            {
+                Thread.Sleep(100);
+                lock (Application.OpenForms) alert = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
+            }
+            Thread.Sleep(1000);
+            alert.BeginInvoke(new Action(alert.Close));
+            Assert.True(processing.Join(5000));
         }
 
         [Fact]

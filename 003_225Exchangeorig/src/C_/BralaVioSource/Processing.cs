@@ -21,11 +21,18 @@ namespace PrinoVex.ExportMigration
 
         private void tmrCheckDone_Tick(object sender, EventArgs e)
         {
+            // Under Mono, Close() is ignored while a message box of another thread is open (an
+            // ADReader alert): the timer keeps checking until the window has really closed.
             if (ObjectHolder.obj_isCopyDone)
             {
-                tmrCheckDone.Stop();
                 this.Close();
             }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            tmrCheckDone.Stop();
+            base.OnFormClosed(e);
         }
 
         private void InitializeComponent()
