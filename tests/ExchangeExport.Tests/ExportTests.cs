@@ -172,6 +172,8 @@ namespace ExchangeExport.Tests
                 Assert.Equal(new[] { "CAROL", ":    9", ":    2", ":    2", ":    2", ":    2", ":    2" },
                     new[] { tip.lblHeader.Text, tip.lblMailsCnt.Text, tip.lblCalendarsCnt.Text, tip.lblContactsCnt.Text,
                             tip.lblJournalsCnt.Text, tip.lblTaskCnt.Text, tip.lblNotesCnt.Text });
+                Control counts = tip.lblNotesCnt.Parent;
+                Assert.True(counts.Top + tip.lblNotesCnt.Bottom <= counts.Parent.ClientSize.Height, "Notes row cut off");
 
                 carol.Tag = ((string)carol.Tag).Replace("EXCH01", "EXCH99");
                 view.Invoke(page, new object[] { null, EventArgs.Empty });

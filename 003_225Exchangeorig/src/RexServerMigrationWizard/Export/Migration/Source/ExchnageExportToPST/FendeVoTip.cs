@@ -274,6 +274,7 @@ namespace PrinoVex.ExportMigration
             // 
             this.AutoScaleDimensions = new SizeF(7F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
+            this.Text = "FendeVoTip";
             this.ClientSize = new Size(200, 228);
             this.ControlBox = false;
             this.Controls.Add(this.panel3);
@@ -287,7 +288,6 @@ namespace PrinoVex.ExportMigration
             this.Name = "FendeVoTip";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "FendeVoTip";
             this.Load += new EventHandler(this.FendeVoTip_Load);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
