@@ -17,6 +17,7 @@ reported() { echo $(($(grep -c '^  Passed ' $log) + $(grep -c '^  Failed ' $log)
 timeout 900 xvfb-run -a dotnet test tests/ExchangeExport.Tests --no-build --logger "console;verbosity=normal" \
   -- RunConfiguration.BatchSize=1 > $log 2>&1 &
 run=$!
+# timeout runs the test command in a process group of its own (its pid): a stuck run ends only its own test host.
 tail -f --pid=$run $log &
 waited=0 stuck=""
 while kill -0 $run 2>/dev/null; do
@@ -25,7 +26,7 @@ while kill -0 $run 2>/dev/null; do
   if [ $waited -ge 60 ] && [ -z "$stuck" ]; then
     stuck=1
     echo "test process stuck after all $total tests reported; ended"
-    pkill -f testhost.net48
+    pkill -g $run -f testhost.net48
   fi
 done
 wait $run
@@ -34,7 +35,7 @@ passed=$(grep -c '^  Passed ' $log)
 failed=$(grep -c '^  Failed ' $log)
 count=$((passed + failed))
 if [ "$status" = 124 ]; then
-  pkill -f testhost.net48
+  pkill -g $run -f testhost.net48
   echo "test process stuck after $count of $total tests; ended"
 fi
 if [ "$status" = 124 ] || [ -n "$stuck" ]; then
