@@ -61,6 +61,8 @@ namespace PrinoVex.ExportImportMigration
         {
             MigrationOptionUsrControl objMigOptCntrl = new MigrationOptionUsrControl(this, m_bIsDemoVersion);
             objMigOptCntrl.Dock = DockStyle.Fill;
+            foreach (Control objPage in mainPanel.Controls.Cast<Control>().ToArray())
+                objPage.Dispose();
             mainPanel.Controls.Clear();
             mainPanel.Controls.Add(objMigOptCntrl);
         }

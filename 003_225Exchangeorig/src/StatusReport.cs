@@ -71,6 +71,10 @@ namespace PrinoVex.ExportImportMigration
                         for (int i = 0; i < strCells.Length; i++)
                         {
                             strCells[i] = Convert.ToString(dgRow.Cells[i].Value);
+                            if (strCells[i].Contains(",") || strCells[i].Contains("\""))
+                            {
+                                strCells[i] = "\"" + strCells[i].Replace("\"", "\"\"") + "\"";
+                            }
                         }
                         writer.WriteLine(string.Join(",", strCells));
                     }
@@ -80,6 +84,7 @@ namespace PrinoVex.ExportImportMigration
             {
                 m_objLogFile.Error("StatusReport class btnSaveReport_Click() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
+                MessageBox.Show("Unable to save the report to \"" + saveFileDialog1.FileName + "\".", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 

@@ -187,12 +187,15 @@ namespace ExchangeExport.Tests
             using (DialogCloser closer = new DialogCloser())
             using (MainForm form = new MainForm(false))
             {
-                ImportToMailBoxUsrCntrl page = Page(form, false, "/tmp/a.pst", "alice", "/tmp/b.pst", "bob");
+                ImportToMailBoxUsrCntrl page = Page(form, false, "/tmp/a.pst", "alice", "/tmp/b.pst", "bob", "/tmp/c.pst", "carol");
                 DataGridView grid = StandIns.Get<DataGridView>(page, "dgViewForPSTColl");
-                grid.CurrentCell = grid[1, 1];
-                grid.BeginEdit(false);
-                grid.EditingControl.Text = "alice";
-                grid.EndEdit();
+                foreach (string[] edit in new[] { new[] { "1", "alice" }, new[] { "2", "dave" } })
+                {
+                    grid.CurrentCell = grid[1, int.Parse(edit[0])];
+                    grid.BeginEdit(false);
+                    grid.EditingControl.Text = edit[1];
+                    grid.EndEdit();
+                }
                 page.btn_Import.PerformClick();
                 Assert.Contains("Mailbox named \"alice\" already added in the list", closer.All);
                 Assert.EndsWith("Please enter unique mailbox names to proceed further.", closer.Texts.Last());
@@ -237,6 +240,50 @@ namespace ExchangeExport.Tests
                 grid.Rows.Add("/tmp/b.pst", "two");
                 page.btn_Import.PerformClick();
                 Assert.EndsWith("Demo Version allow only one PST file to import at a time.", closer.Texts.Last());
+            }
+        }
+
+        [Fact]
+        public void RemoveTakesTheSelectedPstOffTheList()
+        {
+            StandIns.Init();
+            using (new DialogCloser())
+            using (MainForm form = new MainForm(false))
+            {
+                ImportToMailBoxUsrCntrl page = Page(form, false, "/tmp/a.pst", "alice");
+                DataGridView grid = StandIns.Get<DataGridView>(page, "dgViewForPSTColl");
+                Button remove = StandIns.Get<Button>(page, "btnRemove");
+                remove.Enabled = true; // as after Add File(s)
+                grid.Rows[0].Selected = true;
+                remove.PerformClick();
+                Assert.Equal(0, grid.Rows.Count);
+                Assert.False(remove.Enabled);
+            }
+        }
+
+        [Fact]
+        public void ExchangeDetailsReportAMissingMailStoreWhenAMailUserHasNoMailbox()
+        {
+            StandIns.Init();
+            string name = "mail" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DirectoryEntry users = new DirectoryEntry("LDAP://dc01.example.com/CN=Users,DC=example,DC=com", "Administrator", "Passw0rd!");
+            DirectoryEntry user = users.Children.Add("CN=" + name, "user");
+            user.Properties["objectClass"].Value = "user";
+            user.Properties["mail"].Value = name + "@example.com";
+            user.Properties["mailNickname"].Value = name;
+            user.CommitChanges();
+            try
+            {
+                using (DialogCloser closer = new DialogCloser(Answer("dc01.example.com", "Mailbox Store (EXCH99)")))
+                using (ExchangeDtlsForm details = new ExchangeDtlsForm())
+                {
+                    details.ShowDialog();
+                    Assert.Contains("Mail store \"Mailbox Store (EXCH99)\" not found", closer.All);
+                }
+            }
+            finally
+            {
+                users.Children.Remove(user);
             }
         }
     }

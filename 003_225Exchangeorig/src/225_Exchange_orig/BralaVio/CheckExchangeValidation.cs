@@ -93,7 +93,7 @@ namespace PrinoVex.ExportImportMigration
                 DirectoryEntry objResult = objSearchResult.GetDirectoryEntry();
 
                 //For only mails enabled accounts 
-                if (objResult.Properties["mail"].Value != null)
+                if (objResult.Properties["mail"].Value != null && objResult.Properties["homeMDB"].Value != null)
                 {
                     string strHomeMDB = null;
                     string cnEntry = objResult.Properties["cn"].Value.ToString();
@@ -101,7 +101,7 @@ namespace PrinoVex.ExportImportMigration
 
                     strHomeMDB = objResult.Properties["homeMDB"].Value.ToString();
 
-                    if (strHomeMDB.Contains(p_strMailStoreName))
+                    if (strHomeMDB.Split(',')[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase))
                     {
                         if (!isMatchFound)
                         {
@@ -148,6 +148,10 @@ namespace PrinoVex.ExportImportMigration
 					" Stack Strace : " + ex.StackTrace );
 				return strchkResult;
 					
+			}
+			finally
+			{
+				objResColl.Dispose();
 			}
 
 		}
@@ -318,6 +322,7 @@ namespace PrinoVex.ExportImportMigration
 					}
 
 				}//End foreach
+				objResColl.Dispose();
 
 				if (!isMatchFound)
 				{
@@ -412,6 +417,7 @@ namespace PrinoVex.ExportImportMigration
                         arrDomainList.Add(value.ToString() );
                     }
                 }
+                resultCol.Dispose();
             }
             catch (Exception ex)
             {

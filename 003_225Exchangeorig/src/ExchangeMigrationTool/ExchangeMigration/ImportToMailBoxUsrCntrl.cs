@@ -173,6 +173,7 @@ namespace PrinoVex.ExportImportMigration
                 Application.DoEvents();
                 if (duplcate == 1)
                 {
+                    m_strduplicatefile = null;
                     for (int i = 0; i < arryDuplicateFilesinFldrs.Count; i++)
                     {
                         m_strduplicatefile = arryDuplicateFilesinFldrs[i].ToString() + "\n" + m_strduplicatefile;
@@ -212,12 +213,14 @@ namespace PrinoVex.ExportImportMigration
                         || objRow.Cells[1].Value.ToString().Contains("*")
                         || objRow.Cells[1].Value.ToString().Contains("(")
                         || objRow.Cells[1].Value.ToString().Contains(")")
+                        || objRow.Cells[1].Value.ToString().Contains("-")
                         || objRow.Cells[1].Value.ToString().Contains("^")
                         || objRow.Cells[1].Value.ToString().Contains("/")
                         || objRow.Cells[1].Value.ToString().Contains("\\")
                         || objRow.Cells[1].Value.ToString().Contains("`")
                         || objRow.Cells[1].Value.ToString().Contains("~")
                         || objRow.Cells[1].Value.ToString().Contains(",")
+                        || objRow.Cells[1].Value.ToString().Contains(".")
                         || objRow.Cells[1].Value.ToString().Contains("[")
                         || objRow.Cells[1].Value.ToString().Contains("]")
                         || objRow.Cells[1].Value.ToString().Contains("{")
@@ -232,6 +235,13 @@ namespace PrinoVex.ExportImportMigration
                         Application.DoEvents();
                         m_bIsSpecialChar = true;
                         
+                    }
+                    foreach (DataGridViewRow dr in dgViewForPSTColl.Rows)
+                    {
+                        if (dr.Cells[1].Value.ToString() == objRow.Cells[1].Value.ToString() && dr.Index != objRow.Index)
+                        {
+                            m_bIsDuplicate = true;
+                        }
                     }
                 }
             }
@@ -423,7 +433,7 @@ namespace PrinoVex.ExportImportMigration
             try
             {
                 Application.DoEvents();
-                foreach (DataGridViewRow drow in dgViewForPSTColl.Rows)
+                foreach (DataGridViewRow drow in dgViewForPSTColl.SelectedRows)
                 {
                    
                     if (drow.Selected)
@@ -638,6 +648,7 @@ namespace PrinoVex.ExportImportMigration
 
                 if (duplcate == 1)
                 {
+                    m_strduplicatefile = null;
                     for (int i = 0; i < arryDuplicateFiles.Count; i++)
                     {
 
@@ -845,6 +856,7 @@ namespace PrinoVex.ExportImportMigration
             {
                 m_objLogFile.Error("ImportToMailBoxUsrCntrl class btnImport_Click() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
+                MessageBox.Show("Unable to import the MS Outlook PST file(s) into the Exchange Server.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             finally
             {
