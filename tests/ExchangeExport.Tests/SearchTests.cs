@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PrinoVex;
 using PrinoVex.ExportImportMigration;
@@ -53,6 +55,28 @@ namespace ExchangeExport.Tests
                 Assert.False(page.Controls.Find("btnAddFolder", true)[0].Enabled); // demo version: no Add Folder
                 main.m_flg_Close = 1;
                 main.Close();
+            }
+        }
+
+        [Fact]
+        public void SearchResultsAreStillShownAfterAFileListWasStored()
+        {
+            string dir = StandIns.NewTempDir("stored");
+            File.WriteAllText(Path.Combine(dir, "c.pst"), "c");
+            using (PrinoVex_Search search = new PrinoVex_Search(null))
+            {
+                search.Show();
+                var notifier = (SearchNotifier)typeof(PrinoVex_Search).GetField("m_objNotifier", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                notifier.StorePSTList(new ArrayList { Path.Combine(dir, "c.pst") });
+                search.txtFolder.Text = dir;
+                search.btnSearch.PerformClick();
+                for (int i = 0; i < 100 && search.lstViewFiles.Items.Count < 1; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Equal(new[] { "c.pst" }, search.lstViewFiles.Items.Cast<ListViewItem>().Select(it => it.Text).ToArray());
+                search.Close();
             }
         }
 

@@ -76,8 +76,17 @@ namespace PrinoVex
                         {
                             if (m_queueList.Count != 0)
                             {
-                                object dequeItem = m_queueList.Dequeue();
-                                HostSearchResult hcsResult = ((HostSearchResult) (dequeItem));
+                                object dequeItem;
+                                lock (Locker)
+                                {
+                                    dequeItem = m_queueList.Dequeue();
+                                }
+                                // a stored file list queues plain file names, not search results
+                                HostSearchResult hcsResult = dequeItem as HostSearchResult;
+                                if (hcsResult == null)
+                                {
+                                    continue;
+                                }
                                 string HostName = hcsResult.Hostname;
                                 ArrayList fileList = hcsResult.fileList;
                                 for (int i = 0; i < fileList.Count; i++)
