@@ -15,6 +15,7 @@ namespace PrinoVex.UIFramework
             set
             {
                 borderColor = value;
+                pen.Color = value;
                 Invalidate();
             }
         }
@@ -22,6 +23,13 @@ namespace PrinoVex.UIFramework
         public TopBottomLinePanel()
         {
             this.pen = new Pen(Color.Gray);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                pen.Dispose();
+            base.Dispose(disposing);
         }
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)

@@ -44,7 +44,7 @@ namespace PrinoVex.UIFramework
 
     class TopDottedLinePanel : System.Windows.Forms.Panel
     {
-        private static System.Drawing.Color _borderColor = System.Drawing.Color.Black;
+        private System.Drawing.Color _borderColor = System.Drawing.Color.Black;
         private static readonly float penWidth = 1;
         private System.Drawing.Pen pen;
 
@@ -55,6 +55,7 @@ namespace PrinoVex.UIFramework
             set
             {
                 _borderColor = value;
+                pen.Dispose();
                 pen = new System.Drawing.Pen(_borderColor, penWidth);
                 Invalidate();
             }
@@ -65,6 +66,13 @@ namespace PrinoVex.UIFramework
             pen = new System.Drawing.Pen(_borderColor, penWidth);
             _edge = 50;
             _borderColor = this.BorderColor;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                pen.Dispose();
+            base.Dispose(disposing);
         }
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)

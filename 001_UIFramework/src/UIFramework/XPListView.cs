@@ -62,7 +62,13 @@ namespace PrinoVex.UIFramework
 
         public XPListViewItem Insert(int index, XPListViewItem item)
         {
-            return (XPListViewItem)base.Insert(index, item);
+            XPListViewItem listViewItem =
+              (XPListViewItem)base.Insert(index, item);
+            ListViewAPI.AddItemToGroup((XPListView)listViewItem.ListView,
+              listViewItem.Index, listViewItem.GroupIndex);
+            if (this.ItemAdded != null)
+                this.ItemAdded(this, new ListViewItemEventArgs(listViewItem));
+            return listViewItem;
         }
 
         public new XPListViewItem this[int displayIndex]
