@@ -170,6 +170,36 @@ namespace ExchangeExport.Tests
         }
 
         [Fact]
+        public void PstImportedWithRemoveDuplicatesCreatesEachMissingFolderWithItsItemType()
+        {
+            StandIns.Init();
+            string pst = Path.Combine(StandIns.NewTempDir("import"), "folders.pst");
+            RDOSession session = new RDOSessionClass();
+            RDOFolder root = session.LogonPstStore(pst, 1, "folders", null, null).IPMRootFolder;
+            // one item in each: 9 calendar, 10 contacts, 13 tasks, 11 journal folders (rdoDefaultFolders)
+            foreach (var f in new[] { ("Calendar", 9), ("Holidays", 9), ("Partners", 10), ("Chores", 13), ("Diary", 11) })
+                root.Folders.Add(f.Item1, f.Item2).Items.Add(null).Save();
+            session.Logoff();
+            string alias = "imp" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // the calendar's other name as set in the program's .config (Mono keeps the configuration it has read)
+            object system = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var settings = ((System.Configuration.Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
+            settings["CalenderAltName"].Value = "Kalender";
+            try
+            {
+                Import(true, new List<string>(), pst, alias);
+            }
+            finally
+            {
+                settings["CalenderAltName"].Value = "";
+            }
+
+            Dictionary<string, int> target = Counts(alias);
+            foreach (string folder in new[] { "/Kalender:1", "/Holidays:1", "/Partners:2", "/Chores:3", "/Diary:4" })
+                Assert.True(target.TryGetValue(folder, out int count) && count == 1, folder);
+        }
+
+        [Fact]
         public void MailboxNamesAreCheckedBeforeTheExchangeDetails()
         {
             StandIns.Init();

@@ -19,9 +19,9 @@ namespace PrinoVex.ExportImportMigration
             try
             {
                 string strDCString = "DC=" + p_objExchInfo.m_strDomainName.Replace(".", ",DC=");
-                DirectoryEntry objRoot = new DirectoryEntry("LDAP://" + p_objExchInfo.m_strServerName, p_objExchInfo.m_strUserName,
+                using DirectoryEntry objRoot = new DirectoryEntry("LDAP://" + p_objExchInfo.m_strServerName, p_objExchInfo.m_strUserName,
                     p_objExchInfo.m_strPassword, AuthenticationTypes.Secure);
-                DirectorySearcher objSearch = new DirectorySearcher(objRoot);
+                using DirectorySearcher objSearch = new DirectorySearcher(objRoot);
                 objSearch.Filter = "(&(objectClass=user)(mailNickname=" + p_strMailboxName + "))";
                 if (objSearch.FindOne() != null)
                 {
@@ -29,9 +29,9 @@ namespace PrinoVex.ExportImportMigration
                     return;
                 }
 
-                DirectoryEntry objOUEntry = new DirectoryEntry("LDAP://" + p_objExchInfo.m_strDomainName + "/" + p_objExchInfo.m_strUserOUPath + "," + strDCString,
+                using DirectoryEntry objOUEntry = new DirectoryEntry("LDAP://" + p_objExchInfo.m_strDomainName + "/" + p_objExchInfo.m_strUserOUPath + "," + strDCString,
                     p_objExchInfo.m_strUserName, p_objExchInfo.m_strPassword, AuthenticationTypes.Secure);
-                DirectoryEntry objNewUser = objOUEntry.Children.Add("CN=" + p_strMailboxName, "user");
+                using DirectoryEntry objNewUser = objOUEntry.Children.Add("CN=" + p_strMailboxName, "user");
                 //Mono does not send the class given to Children.Add
                 objNewUser.Properties["objectClass"].Value = "user";
                 objNewUser.Properties["sAMAccountName"].Value = p_strMailboxName;

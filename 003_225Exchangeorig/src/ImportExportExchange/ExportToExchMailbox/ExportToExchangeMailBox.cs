@@ -133,7 +133,7 @@ namespace PrinoVex.ExportImportMigration
 
         public void importPstFile(string p_strPstPath, string p_strMailboxName, string p_strServerName, string p_strDomainName, string p_strExchUserName, string p_strExchPwd, string p_strUserOUPath)
         {
-
+            Impersonator objImpUser = null;
             try
             {
 
@@ -146,7 +146,7 @@ namespace PrinoVex.ExportImportMigration
 
                 logOnToExchMailBox(p_strMailboxName, p_strUserOUPath);
 
-                Impersonator objImpUser = new Impersonator(p_strExchUserName, p_strDomainName, p_strExchPwd);
+                objImpUser = new Impersonator(p_strExchUserName, p_strDomainName, p_strExchPwd);
                 m_objSourceStore = (RDOPstStore)(m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
 
 
@@ -169,11 +169,25 @@ namespace PrinoVex.ExportImportMigration
                     
                     }
                     m_objStatusReport.Invoke(new RemoveRowDelegate(removeRowStatus), p_strMailboxName);
+                }
 
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("ExportToExchangeMailBox class importPstFile() : " + ex.Message);
+                m_objLogFile.Error("Stack Trace ::" + ex.StackTrace);
+            }
+            finally
+            {
+                if (m_bExchLogon)
+                {
                     m_objExchSession.Logoff();
                 }
 
-                objImpUser.UndoImpersonation();
+                if (objImpUser != null)
+                {
+                    objImpUser.UndoImpersonation();
+                }
                 try
                 {
                     m_objSourceStore.Remove();
@@ -185,12 +199,6 @@ namespace PrinoVex.ExportImportMigration
 
                 m_objRdoSession.Logoff();
                 releaseResources();
-
-            }
-            catch (Exception ex)
-            {
-                m_objLogFile.Error("ExportToExchangeMailBox class importPstFile() : " + ex.Message);
-                m_objLogFile.Error("Stack Trace ::" + ex.StackTrace);
             }
         }
 
@@ -286,13 +294,13 @@ namespace PrinoVex.ExportImportMigration
                 Application.DoEvents();
 
                 Application.DoEvents();
-                DirectoryEntry objndEntry = new DirectoryEntry("LDAP://" + m_strServerName, m_strExchUserName,
+                using DirectoryEntry objndEntry = new DirectoryEntry("LDAP://" + m_strServerName, m_strExchUserName,
                     m_strExchPassword, AuthenticationTypes.Secure);
 
-                DirectorySearcher objSearch = new DirectorySearcher(objndEntry);
+                using DirectorySearcher objSearch = new DirectorySearcher(objndEntry);
 
                 objSearch.Filter = "(&(objectClass=user)(objectcategory=person))";
-                SearchResultCollection col = objSearch.FindAll();
+                using SearchResultCollection col = objSearch.FindAll();
                 DirectoryEntry obUsr;
                 foreach (SearchResult strResult in col)
                 {
@@ -303,6 +311,7 @@ namespace PrinoVex.ExportImportMigration
                     {
                             p_bUserExist = true;
                     }
+                    obUsr.Dispose();
 
                     Application.DoEvents();
                 }
@@ -412,7 +421,7 @@ namespace PrinoVex.ExportImportMigration
                 newObj.Properties["msExchHomeServerName"].Value = m_strExchHomeServerName;
 
                 newObj.CommitChanges();
-                newObj.Properties["userAccountControl"].Value = 32;
+                newObj.Properties["userAccountControl"].Value = 514;
                 newObj.CommitChanges();
 
 
@@ -835,7 +844,7 @@ namespace PrinoVex.ExportImportMigration
                 RDOFolder p_objParentFolder = checkFolderInMailbox((RDOFolder2)m_objDestExchFolder, p_strSourceFolderPath);
                 if (p_objParentFolder == null)
                 {
-                    p_objSubFolder.CopyTo(p_objParentFolder);
+                    p_objSubFolder.CopyTo(m_objDestExchFolder);
                 }
                 else
                 {
@@ -1662,7 +1671,10 @@ namespace PrinoVex.ExportImportMigration
                         strPstFolderPath = strPstFolderPath.Replace("Deleted Items", ConfigurationManager.AppSettings["DeletedAltName"].ToString());
                     }
 
-                    m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 6);
+                    if (objfolder.DefaultItemType == 0)
+                    {
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 6);
+                    }
                     
                     if (m_objDestExchFolder != null)
                     {
@@ -2158,7 +2170,10 @@ namespace PrinoVex.ExportImportMigration
                         strPstFolderPath = strPstFolderPath.Replace("Journal", ConfigurationManager.AppSettings["JournalAltName"].ToString());
                     }
 
-                    m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 6);
+                    if (objfolder.DefaultItemType == 4)
+                    {
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 11);
+                    }
                     if (m_objDestExchFolder != null)
                     {
                         Application.DoEvents();
@@ -2361,10 +2376,10 @@ namespace PrinoVex.ExportImportMigration
                         }
                         if (ConfigurationManager.AppSettings["CalenderAltName"].ToString() != "")
                         {
-                            strPstFolderPath = strPstFolderPath.Replace("Calender", ConfigurationManager.AppSettings["CalenderAltName"].ToString());
+                            strPstFolderPath = strPstFolderPath.Replace("Calendar", ConfigurationManager.AppSettings["CalenderAltName"].ToString());
                         }
 
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 10);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 9);
                         if (m_objDestExchFolder != null)
                         {
                             Application.DoEvents();
@@ -2577,7 +2592,7 @@ namespace PrinoVex.ExportImportMigration
                             strPstFolderPath = strPstFolderPath.Replace("Tasks", ConfigurationManager.AppSettings["TasksAltName"].ToString());
                         }
 
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 10);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 13);
                         if (m_objDestExchFolder != null)
                         {
                             Application.DoEvents();

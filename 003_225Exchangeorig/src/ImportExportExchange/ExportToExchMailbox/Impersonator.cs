@@ -35,16 +35,22 @@ namespace PrinoVex.ExportImportMigration
             {
                 if (LogonUser(p_strUserName, p_strDomainName, p_strPassword, LOGON32_LOGON_INTERACTIVE, LOGON32_PROVIDER_DEFAULT, out hToken))
                 {
-                    m_objContext = new WindowsIdentity(hToken).Impersonate();
+                    using (WindowsIdentity objIdentity = new WindowsIdentity(hToken))
+                    {
+                        m_objContext = objIdentity.Impersonate();
+                    }
                 }
                 else
                 {
-                    m_objLogFile.Error("Impersonator class : LogonUser failed for " + p_strDomainName + "\\" + p_strUserName + ", error " + Marshal.GetLastWin32Error());
+                    int iError = Marshal.GetLastWin32Error();
+                    m_objLogFile.Error("Impersonator class : LogonUser failed for " + p_strDomainName + "\\" + p_strUserName + ", error " + iError);
+                    throw new System.ComponentModel.Win32Exception(iError);
                 }
             }
             catch (Exception ex)
             {
                 m_objLogFile.Error("Impersonator class Impersonator() : " + ex.Message);
+                throw;
             }
             finally
             {
