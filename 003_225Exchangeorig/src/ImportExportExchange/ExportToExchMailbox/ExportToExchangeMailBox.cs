@@ -1038,9 +1038,9 @@ namespace PrinoVex.ExportImportMigration
                         String p_strSysMBHomeMDB=null;                
                         String p_strCn = obUsr.Properties["cn"].Value.ToString();
                         p_strMailNickName = obUsr.Properties["mailNickname"].Value.ToString();
-                        p_strSysMBHomeMDB = obUsr.Properties["homeMDB"].Value.ToString();                
+                        p_strSysMBHomeMDB = Convert.ToString(obUsr.Properties["homeMDB"].Value);                
                         
-                        if (p_strSysMBHomeMDB.Contains(m_strMailStoreName))
+                        if (p_strSysMBHomeMDB.Split(',')[0].Equals("CN=" + m_strMailStoreName, StringComparison.OrdinalIgnoreCase))
                         {
                             m_strHomeMDBPath = p_strSysMBHomeMDB;
                             m_strHomeMTAPath = obUsr.Properties["homeMTA"].Value.ToString();
