@@ -63,9 +63,10 @@ namespace ExchangeExport.Tests
             StandIns.Get<Button>(filter, "btnBrowse").PerformClick();
         }
 
-        // Exports Carol into dest; returns the rows of the status report and of the report it saved.
-        // The report stays open until the run ends (closing it earlier ends the program's run).
-        private static List<string> Export(string dest)
+        // Exports Carol into dest, options set on the date filter page; returns the rows of the status report
+        // and of the report it saved. The report stays open until the run ends (closing it earlier ends the
+        // program's run); a run that has not ended within a minute is cut short and its rows start with "unfinished".
+        private static List<string> Export(string dest, Action<UsrCntl_DateFilter> options = null)
         {
             List<string> rows = new List<string>();
             string csv = Path.Combine(dest, "report.csv");
@@ -73,6 +74,10 @@ namespace ExchangeExport.Tests
             {
                 StatusReport report = f as StatusReport;
                 if (report != null)
+                {
+                    System.Windows.Forms.Timer limit = new System.Windows.Forms.Timer { Interval = 60000, Enabled = true };
+                    limit.Tick += (s, e) => { limit.Dispose(); rows.Add("unfinished"); report.btnOk.Enabled = true; };
+                    report.FormClosed += (s, e) => limit.Dispose();
                     return StandIns.KeepOpenUntilDone(report, rows, () =>
                     {
                         StandIns.Get<SaveFileDialog>(report, "saveFileDialog1").FileName = csv;
@@ -80,6 +85,7 @@ namespace ExchangeExport.Tests
                         rows.AddRange(File.Exists(csv) ? File.ReadAllLines(csv) : new string[0]);
                         File.Delete(csv);
                     });
+                }
                 // Mono's save dialog takes its file name through its own Save button.
                 Button save = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save");
                 if (save != null) save.PerformClick();
@@ -90,6 +96,7 @@ namespace ExchangeExport.Tests
             {
                 UsrCntl_DateFilter filter = Filter(form, page, domain);
                 Browse(filter, dest);
+                if (options != null) options(filter);
                 StandIns.Get<Button>(filter, "btnExportFinal").PerformClick();
             }
             return rows;
@@ -219,6 +226,50 @@ namespace ExchangeExport.Tests
 
             Export(dest);
             Assert.Equal(new[] { "CAROL(1).pst", "CAROL.pst" }, Directory.GetFiles(dest).Select(Path.GetFileName).OrderBy(n => n));
+
+            // A checked mailbox that the export skips (its name holds the list's ';') does not keep the run from ending.
+            Assert.Equal(new[] { counts, "Mailbox,Mails,Contacts,Calendars,Journals,Tasks,Notes", counts },
+                Export(dest, f => StandIns.Get<ArrayList>(f, "arrMailBoxes").Add("/o=PrinoVex/cn=jsmith;EXCH01;SMITH; JOHN")));
+        }
+
+        // With CAROL.pst to CAROL(99).pst in the folder the export writes into CAROL(99).pst again, which has its
+        // Dumpster folder already: the run ends, without the dumpster items.
+        [Fact]
+        public void ExportIntoAnExistingPstWithDumpsterEnds()
+        {
+            string dest = StandIns.NewTempDir("export");
+            Action<UsrCntl_DateFilter> dumpster = f => StandIns.Get<CheckBox>(f, "chkbx_Dumpster").Checked = true;
+            Export(dest, dumpster);
+            for (int i = 1; i < 100; i++)
+                File.Copy(Path.Combine(dest, "CAROL.pst"), Path.Combine(dest, "CAROL(" + i + ").pst"));
+            string counts = "CAROL,4,2,2,0,2,0";
+            Assert.Equal(new[] { counts, "Mailbox,Mails,Contacts,Calendars,Journals,Tasks,Notes", counts }, Export(dest, dumpster));
+        }
+
+        // A mail that cannot be copied (the file it is copied through is in use) is not counted, and with
+        // "Delete Emails From Mailbox" it stays in the mailbox.
+        [Fact]
+        public void ExportNeitherCountsNorDeletesAMailItCouldNotCopy()
+        {
+            string dest = StandIns.NewTempDir("export");
+            string mailbox = Path.Combine(StandIns.ExchangeDir, "EXCH01", "carol.xml");
+            Action<UsrCntl_DateFilter> all = f => StandIns.Get<CheckBox>(f, "chkbx_RcvdInterval").Checked = false;
+            List<string> rows;
+            try
+            {
+                using (File.Open(Application.StartupPath + "\\import_CAROL.msg", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                {
+                    rows = Export(dest, all);
+                    Export(dest, all + (f => f.chkbx_deletedItem.Checked = true));
+                }
+                Assert.Contains("/Inbox/Planning meeting", Contents(mailbox));
+            }
+            finally
+            {
+                File.Copy(Path.Combine(StandIns.RepoRoot, "stubs", "exchange", "EXCH01", "carol.xml"), mailbox, true);
+            }
+            Assert.Equal("CAROL,8,2,2,0,2,0", rows[0]);
+            Assert.DoesNotContain("/Inbox/Planning meeting", Contents(Path.Combine(dest, "CAROL.pst")));
         }
 
         [Fact]

@@ -1772,9 +1772,7 @@ namespace PrinoVex.ExportImportMigration
 
                     foreach (RDOMail rdoMail in m_objDeletedItems)
                     {
-                        copyMail(rdoMail, m_objFirstLevelDestFolder);
-
-                        if (m_iFlgDeleteAftrExport == 1)
+                        if (copyMail(rdoMail, m_objFirstLevelDestFolder) && m_iFlgDeleteAftrExport == 1)
                         {
                             rdoMail.Delete(rdoDeleteFlags.dfHardDelete);
                         }
@@ -1942,8 +1940,10 @@ namespace PrinoVex.ExportImportMigration
                                     break;
                                 }
                                 
-                                copyMail(objRdoMail, m_objDestFolder);
-                                m_iMailCnt = m_iMailCnt + 1;
+                                if (copyMail(objRdoMail, m_objDestFolder))
+                                {
+                                    m_iMailCnt = m_iMailCnt + 1;
+                                }
                                 notesCounter = notesCounter + 1;
                                 m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { m_iMailCnt.ToString(), p_strMailboxName });
                             }
@@ -2035,7 +2035,10 @@ namespace PrinoVex.ExportImportMigration
                                 break;
                             }
                             btnCounter = btnCounter + 1;
-                            copyMail(objRdoMail, m_objDestFolder);
+                            if (!copyMail(objRdoMail, m_objDestFolder))
+                            {
+                                continue;
+                            }
                             try
                             {
                                 objRdoMail.Delete(rdoDeleteFlags.dfHardDelete);
@@ -2134,7 +2137,7 @@ namespace PrinoVex.ExportImportMigration
                         folderName = folderName + iCntr++;
                     }
                 }
-                while (isCreated == false);
+                while (isCreated == false && m_objDumpsterFolder != null);
 
             }
             catch (Exception ex)
@@ -2150,7 +2153,7 @@ namespace PrinoVex.ExportImportMigration
         /// </summary>
         /// <param name="rdoMail"></param>
         /// <param name="f_objDestFolder"></param>
-        private void copyMail(RDOMail rdoMail, RDOFolder f_objDestFolder)
+        private bool copyMail(RDOMail rdoMail, RDOFolder f_objDestFolder)
         {
             try
             {
@@ -2158,7 +2161,8 @@ namespace PrinoVex.ExportImportMigration
                 RDOFolder2 objDestFolder = (RDOFolder2)f_objDestFolder;
                 if (rdoMail.MessageClass != "IPM.Note" && rdoMail.MessageClass != "IPM.Appointment" && rdoMail.MessageClass != "IPM.Task" && rdoMail.MessageClass != "IPM.TaskRequest.Accept" && rdoMail.MessageClass != "IPM.TaskRequest.Decline" && rdoMail.MessageClass != "IPM.TaskRequest" && rdoMail.MessageClass != "IPM.TaskRequest.Update" && rdoMail.MessageClass != "IPM.Contact")
                 {
-                    string pstMailBoxPath = Application.StartupPath + "\\import.msg";
+                    // One file per mailbox: several mailboxes are exported at the same time.
+                    string pstMailBoxPath = Application.StartupPath + "\\import_" + m_strMailboxName + ".msg";
                     rdoMail.SaveAs(pstMailBoxPath, rdoSaveAsType.olMSG);
 
                     RDOMail new_mail = objDestFolder.Items.Add(objDestFolder.DefaultItemType); //outlook mail in pst                                                                                               
@@ -2180,7 +2184,9 @@ namespace PrinoVex.ExportImportMigration
             catch (Exception ex)
             {
                 m_objLogFile.Error("ExportToPst    ->  copyMail    ->  " + ex.StackTrace + Environment.NewLine + ex.Message);
+                return false;
             }
+            return true;
         }
 
 

@@ -831,7 +831,9 @@ namespace PrinoVex.ExportImportMigration
                 ThreadPool.SetMaxThreads(4, 4);
                 int siCount = 0;
                 int nCurThread = 0;
-                m_siNumBusy = arrMailBoxes.Count;
+                // The mailboxes queued, plus one until the last is queued.
+                m_siNumBusy = 1;
+                doneEvent = new ManualResetEvent(false);
                 foreach (string temp in arrMailBoxes)
                 {
                     string[] tempArray = temp.Split(';');
@@ -855,14 +857,19 @@ namespace PrinoVex.ExportImportMigration
                                 objExportToPstData.bAllowDumpsterItems = false;
                             Application.DoEvents();
                             objExportToPstData.ThreadIndex = nCurThread;
-                            doneEvent = new ManualResetEvent(false);
+                            Interlocked.Increment(ref m_siNumBusy);
                             WaitCallback threadPoolCallback = new WaitCallback(threadCall);
                             ThreadPool.QueueUserWorkItem(threadPoolCallback, (object)objExportToPstData);
                             nCurThread++;
                         }
                     }
                 }
+                if (Interlocked.Decrement(ref m_siNumBusy) == 0)
+                {
+                    doneEvent.Set();
+                }
                 doneEvent.WaitOne();
+                doneEvent.Close();
                 this.Invoke(new EnableForm(enableParentForm));
                 {
                     int iDataGrdStatus = (int)m_objStatusReport.Invoke(new CheckDataGridStatus(checkDataGridStatus));
