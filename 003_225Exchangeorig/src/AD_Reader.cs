@@ -81,11 +81,13 @@ namespace PrinoVex.ExportMigration
                             m_objLogFile.Error("Stack Strace ::" + err.StackTrace);
                         }
                     }
+                    m_AdRoot.Dispose();
                 }
                 else
                 {
                     m_objLogFile.Error("ADReader class Init() : m_AdRootDSE.Properties[\"defaultNamingContext\"].Value is null");
                 }
+                m_AdRootDSE.Dispose();
             }
             catch (System.Runtime.InteropServices.COMException ex)
             {

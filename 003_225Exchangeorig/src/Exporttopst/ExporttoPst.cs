@@ -207,6 +207,14 @@ namespace PrinoVex.ExportImportMigration
 
                     releaseResources();
                 }
+                else
+                {
+                    if (m_objRdoSession != null && m_objRdoSession.LoggedOn)
+                    {
+                        m_objRdoSession.Logoff();
+                    }
+                    releaseResources();
+                }
             }
             catch (Exception ex)
             {
@@ -1240,6 +1248,7 @@ namespace PrinoVex.ExportImportMigration
                     }
                     catch (Exception)
                     {
+                        m_objExchSession.Logoff();
                         m_objExchSession = new RDOSession();
                         m_objExchSession.ExchangeConnectionProperties.UseROH = true;
                         m_objExchSession.LogonHostedExchangeMailbox(strUserSMTPAddress, p_strMailboxName, "");
@@ -1846,9 +1855,9 @@ namespace PrinoVex.ExportImportMigration
                         string parentPath = null;                        
                         m_objParentFolder = null;
                         parentPath = p_strFolderPath;
-                        if (parentPath.Contains("Trash") == true)
+                        if (parentPath.StartsWith("Trash\\") == true)
                         {
-                            parentPath = parentPath.Replace("Trash", "Deleted Items");
+                            parentPath = "Deleted Items" + parentPath.Substring("Trash".Length);
                         }
                         m_objDestFolder = createFolders(m_objDestinationStore.IPMRootFolder, parentPath, p_folderType);
                     }

@@ -781,7 +781,11 @@ namespace PrinoVex.ExportImportMigration
                         m_objRootNode.ExpandAll();
                         System.Windows.Forms.Application.DoEvents();
                     }
+                    userEntry.Dispose();
                 }
+                allUsers.Dispose();
+                ex_domn_SearchEng.Dispose();
+                ex_domn_dirEntry.Dispose();
             }
             catch (Exception ex)
             {
@@ -1263,6 +1267,9 @@ namespace PrinoVex.ExportImportMigration
 
                 if (this.arrMailBoxes.Count == 0)
                 {
+                    this.m_objMainForm.homeToolStripButton.Enabled = true;
+                    this.m_objMainForm.toolStrpMigrationBtn.Enabled = true;
+                    this.m_objMainForm.viewLogToolStripMenuItem.Enabled = true;
                     Util.ShowAlert(MessageClass.strCompanyName, MessageClass.strAppTitle, "Please select the mailboxes to proceed further.", Choice.OK, IconType.Stop);
                     return;
                 }
@@ -1386,6 +1393,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                             catch (Exception)
                             {
+                                objThreadRDOSession.Logoff();
                                 objThreadRDOSession = new RDOSession();
                                 objThreadRDOSession.ExchangeConnectionProperties.UseROH = true;
                                 objThreadRDOSession.LogonHostedExchangeMailbox(mailAddress, mailName, "");
@@ -1408,7 +1416,7 @@ namespace PrinoVex.ExportImportMigration
                                 if (objStore.StoreKind != TxStoreKind.skPublicFolders)
                                 {
                                     int iFolderCount = objStore.IPMRootFolder.Folders.Count;
-                                    m_exchMailCnt = objStore.IPMRootFolder.Items.Count;
+                                    m_exchMailCnt = m_exchMailCnt + objStore.IPMRootFolder.Items.Count;
 
                                     for (int i = 1; i <= iFolderCount; i++)
                                     {
