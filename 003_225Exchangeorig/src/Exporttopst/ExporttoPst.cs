@@ -207,6 +207,14 @@ namespace PrinoVex.ExportImportMigration
 
                     releaseResources();
                 }
+                else
+                {
+                    if (m_objRdoSession != null && m_objRdoSession.LoggedOn)
+                    {
+                        m_objRdoSession.Logoff();
+                    }
+                    releaseResources();
+                }
             }
             catch (Exception ex)
             {
@@ -1240,6 +1248,7 @@ namespace PrinoVex.ExportImportMigration
                     }
                     catch (Exception)
                     {
+                        m_objExchSession.Logoff();
                         m_objExchSession = new RDOSession();
                         m_objExchSession.ExchangeConnectionProperties.UseROH = true;
                         m_objExchSession.LogonHostedExchangeMailbox(strUserSMTPAddress, p_strMailboxName, "");
@@ -1772,9 +1781,7 @@ namespace PrinoVex.ExportImportMigration
 
                     foreach (RDOMail rdoMail in m_objDeletedItems)
                     {
-                        copyMail(rdoMail, m_objFirstLevelDestFolder);
-
-                        if (m_iFlgDeleteAftrExport == 1)
+                        if (copyMail(rdoMail, m_objFirstLevelDestFolder) && m_iFlgDeleteAftrExport == 1)
                         {
                             rdoMail.Delete(rdoDeleteFlags.dfHardDelete);
                         }
@@ -1848,9 +1855,9 @@ namespace PrinoVex.ExportImportMigration
                         string parentPath = null;                        
                         m_objParentFolder = null;
                         parentPath = p_strFolderPath;
-                        if (parentPath.Contains("Trash") == true)
+                        if (parentPath.StartsWith("Trash\\") == true)
                         {
-                            parentPath = parentPath.Replace("Trash", "Deleted Items");
+                            parentPath = "Deleted Items" + parentPath.Substring("Trash".Length);
                         }
                         m_objDestFolder = createFolders(m_objDestinationStore.IPMRootFolder, parentPath, p_folderType);
                     }
@@ -1942,8 +1949,10 @@ namespace PrinoVex.ExportImportMigration
                                     break;
                                 }
                                 
-                                copyMail(objRdoMail, m_objDestFolder);
-                                m_iMailCnt = m_iMailCnt + 1;
+                                if (copyMail(objRdoMail, m_objDestFolder))
+                                {
+                                    m_iMailCnt = m_iMailCnt + 1;
+                                }
                                 notesCounter = notesCounter + 1;
                                 m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { m_iMailCnt.ToString(), p_strMailboxName });
                             }
@@ -2035,7 +2044,10 @@ namespace PrinoVex.ExportImportMigration
                                 break;
                             }
                             btnCounter = btnCounter + 1;
-                            copyMail(objRdoMail, m_objDestFolder);
+                            if (!copyMail(objRdoMail, m_objDestFolder))
+                            {
+                                continue;
+                            }
                             try
                             {
                                 objRdoMail.Delete(rdoDeleteFlags.dfHardDelete);
@@ -2134,7 +2146,7 @@ namespace PrinoVex.ExportImportMigration
                         folderName = folderName + iCntr++;
                     }
                 }
-                while (isCreated == false);
+                while (isCreated == false && m_objDumpsterFolder != null);
 
             }
             catch (Exception ex)
@@ -2150,7 +2162,7 @@ namespace PrinoVex.ExportImportMigration
         /// </summary>
         /// <param name="rdoMail"></param>
         /// <param name="f_objDestFolder"></param>
-        private void copyMail(RDOMail rdoMail, RDOFolder f_objDestFolder)
+        private bool copyMail(RDOMail rdoMail, RDOFolder f_objDestFolder)
         {
             try
             {
@@ -2158,7 +2170,8 @@ namespace PrinoVex.ExportImportMigration
                 RDOFolder2 objDestFolder = (RDOFolder2)f_objDestFolder;
                 if (rdoMail.MessageClass != "IPM.Note" && rdoMail.MessageClass != "IPM.Appointment" && rdoMail.MessageClass != "IPM.Task" && rdoMail.MessageClass != "IPM.TaskRequest.Accept" && rdoMail.MessageClass != "IPM.TaskRequest.Decline" && rdoMail.MessageClass != "IPM.TaskRequest" && rdoMail.MessageClass != "IPM.TaskRequest.Update" && rdoMail.MessageClass != "IPM.Contact")
                 {
-                    string pstMailBoxPath = Application.StartupPath + "\\import.msg";
+                    // One file per mailbox: several mailboxes are exported at the same time.
+                    string pstMailBoxPath = Application.StartupPath + "\\import_" + m_strMailboxName + ".msg";
                     rdoMail.SaveAs(pstMailBoxPath, rdoSaveAsType.olMSG);
 
                     RDOMail new_mail = objDestFolder.Items.Add(objDestFolder.DefaultItemType); //outlook mail in pst                                                                                               
@@ -2180,7 +2193,9 @@ namespace PrinoVex.ExportImportMigration
             catch (Exception ex)
             {
                 m_objLogFile.Error("ExportToPst    ->  copyMail    ->  " + ex.StackTrace + Environment.NewLine + ex.Message);
+                return false;
             }
+            return true;
         }
 
 
