@@ -813,7 +813,8 @@ namespace PrinoVex.ExportImportMigration
                 //and then import...will populate correct fields.
                 if (rdoMail.MessageClass != "IPM.Note" && rdoMail.MessageClass != "IPM.Appointment" && rdoMail.MessageClass != "IPM.Task" && rdoMail.MessageClass != "IPM.TaskRequest.Accept" && rdoMail.MessageClass != "IPM.TaskRequest.Decline" && rdoMail.MessageClass != "IPM.TaskRequest" && rdoMail.MessageClass != "IPM.TaskRequest.Update" && rdoMail.MessageClass != "IPM.Contact")
                 {
-                    string strTempPath = Application.StartupPath + @"\import.msg";
+                    // One file per worker thread: several PST files are imported at the same time.
+                    string strTempPath = Application.StartupPath + @"\import_" + System.Threading.Thread.CurrentThread.ManagedThreadId + ".msg";
                     rdoMail.SaveAs(strTempPath, rdoSaveAsType.olMSG);
                     RDOMail objTempMail = objFolder.Items.Add(objFolder.DefaultItemType);
                     objTempMail.Import(strTempPath, rdoSaveAsType.olMSG);
