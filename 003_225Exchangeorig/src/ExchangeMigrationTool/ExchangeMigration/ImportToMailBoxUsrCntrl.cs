@@ -181,7 +181,7 @@ namespace PrinoVex.ExportImportMigration
                     MessageBox.Show("Duplicate Files :\n" + m_strduplicatefile);
                 }
                 btnRemove.Enabled = true;
-                dgViewForPSTColl.CurrentCell = dgViewForPSTColl[0, 1];
+                dgViewForPSTColl.CurrentCell = dgViewForPSTColl[1, 0];
             }
             catch (Exception ex)
             {
