@@ -24,7 +24,7 @@ namespace PrinoVex.ExportImportMigration
 
         private MainForm m_objMainForm = null;
         private StatusReport m_objStatusReport = null;
-        private FendeVoTip m_ToolTipFrm = null;
+        private ToolTipForm m_ToolTipFrm = null;
         private TreeNode m_DomainNode = null;
         private TreeNode m_objRootNode = null;
         private TreeNode m_userNode = null;
@@ -34,7 +34,7 @@ namespace PrinoVex.ExportImportMigration
         bool m_bIsDemoAlertShown = false;
 
         public delegate void AddInitialRowDelegate(string AddInitialRow);
-        public delegate void CloseFendeVoTip();
+        public delegate void CloseToolTipForm();
         public delegate void AddPendingRowsToFinalReport();
         public delegate int CheckDataGridStatus();
         public delegate void EnableForm();
@@ -87,7 +87,7 @@ namespace PrinoVex.ExportImportMigration
         int m_exchContactCnt = 0;
         int m_exchNotesCnt = 0;
 
-        int m_exceptionOnFendeVoTipForm = 0;//To flag the ToolTip class Exception(Not Able to Logon) for individual mailboxes.
+        int m_exceptionOnToolTipForm = 0;//To flag the ToolTip class Exception(Not Able to Logon) for individual mailboxes.
 
         public static ILog m_objLogFile = LogManager.GetLogger("");
 
@@ -1329,15 +1329,15 @@ namespace PrinoVex.ExportImportMigration
             }
         }
         /// <summary>
-        /// Close the FendeVoTip froum thread safe manner.
+        /// Close the ToolTipForm from thread safe manner.
         /// </summary>
-        private void closeFendeVoTip()
+        private void closeToolTipForm()
         {
             try
             {
                 if (this.m_ToolTipFrm.InvokeRequired)
                 {
-                    this.m_ToolTipFrm.Invoke((Delegate)new CloseFendeVoTip(closeFendeVoTip));
+                    this.m_ToolTipFrm.Invoke((Delegate)new CloseToolTipForm(closeToolTipForm));
                 }
 
                 if (m_ToolTipFrm != null)
@@ -1347,7 +1347,7 @@ namespace PrinoVex.ExportImportMigration
             }
             catch (Exception ex)
             {
-                m_objLogFile.Error("ExportToPstUsrCntrl class closeFendeVoTip() : " + ex.Message);
+                m_objLogFile.Error("ExportToPstUsrCntrl class closeToolTipForm() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
             }
 
@@ -1438,7 +1438,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                             catch (System.Runtime.InteropServices.COMException ex)
                             {
-                                m_exceptionOnFendeVoTipForm = 1;
+                                m_exceptionOnToolTipForm = 1;
                                 m_objLogFile.Error("ExportToPstUsrCntrl Class logonAndCalculateItemCountInExchange() For Loop for stores Iteration: " + ex.Message);
                                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                             }
@@ -1451,7 +1451,7 @@ namespace PrinoVex.ExportImportMigration
                     }
                     catch (Exception ex)
                     {
-                        m_exceptionOnFendeVoTipForm = 2;
+                        m_exceptionOnToolTipForm = 2;
                         m_objLogFile.Error("ExportToPstUsrCntrl class logonAndCalculateItemCountInExchange() : " + ex.Message);
                         m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                     }
@@ -1565,7 +1565,7 @@ namespace PrinoVex.ExportImportMigration
                             user = tvwExchDomain.SelectedNode.Tag.ToString().Split(new char[] { ';' });
                             if (user != null && user.Length == 2)
                             {
-                                m_exceptionOnFendeVoTipForm = 0;
+                                m_exceptionOnToolTipForm = 0;
 
                                 //===> Thread For Rdo Logon
                                 ThreadDataForLogon tmp = new ThreadDataForLogon(user[1].ToString(), user[0].ToString(), tvwExchDomain.SelectedNode.Text);
@@ -1576,7 +1576,7 @@ namespace PrinoVex.ExportImportMigration
 
                                 ChangeCursor y = new ChangeCursor(changeCursor);
                                 this.Invoke(y, new object[] { false });
-                                int checkException = m_exceptionOnFendeVoTipForm;
+                                int checkException = m_exceptionOnToolTipForm;
 
                                 switch (checkException)
                                 {
@@ -1587,7 +1587,7 @@ namespace PrinoVex.ExportImportMigration
                                         Util.ShowAlert(MessageClass.strCompanyName, MessageClass.strAppTitle, "Unable to contact " + user[1].ToString() + " for the mailbox " + tvwExchDomain.SelectedNode.Text.ToUpper() + ".", Choice.OK, IconType.Stop);
                                         break;
                                     case 0://Normal Behaviour
-                                        m_ToolTipFrm = new FendeVoTip();
+                                        m_ToolTipFrm = new ToolTipForm();
                                         m_ToolTipFrm.lblHeader.Text = tvwExchDomain.SelectedNode.Text.ToUpper();
                                         m_ToolTipFrm.lblMailsCnt.Text = ":    " + m_exchMailCnt;
                                         m_ToolTipFrm.lblCalendarsCnt.Text = ":    " + m_exchCalendarCnt;

@@ -175,7 +175,7 @@ namespace ExchangeExport.Tests
                 carol.TreeView.SelectedNode = carol;
                 MethodInfo view = page.GetType().GetMethod("contextMenuForADTreeView_Click", BindingFlags.NonPublic | BindingFlags.Instance);
                 view.Invoke(page, new object[] { null, EventArgs.Empty });
-                FendeVoTip tip = StandIns.Get<FendeVoTip>(page, "m_ToolTipFrm");
+                ToolTipForm tip = StandIns.Get<ToolTipForm>(page, "m_ToolTipFrm");
                 Assert.Equal(new[] { "CAROL", ":    9", ":    2", ":    2", ":    2", ":    2", ":    2" },
                     new[] { tip.lblHeader.Text, tip.lblMailsCnt.Text, tip.lblCalendarsCnt.Text, tip.lblContactsCnt.Text,
                             tip.lblJournalsCnt.Text, tip.lblTaskCnt.Text, tip.lblNotesCnt.Text });

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace PrinoVex.ExportMigration
 {
-    public class FendeVoTip : Form
+    public class ToolTipForm : Form
     {
         private IContainer components;
         private Panel panel1;
@@ -28,7 +28,7 @@ namespace PrinoVex.ExportMigration
         private Label lblNotes;
         internal Label lblNotesCnt;
 
-        public FendeVoTip()
+        public ToolTipForm()
         {
             InitializeComponent();
         }
@@ -38,7 +38,7 @@ namespace PrinoVex.ExportMigration
             this.Close();
         }
 
-        private void FendeVoTip_Load(object sender, EventArgs e)
+        private void ToolTipForm_Load(object sender, EventArgs e)
         {
             this.Text = MessageClass.strAppTitle;
         }
@@ -54,7 +54,7 @@ namespace PrinoVex.ExportMigration
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(FendeVoTip));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(ToolTipForm));
             this.panel1 = new Panel();
             this.lblHeader = new Label();
             this.tableLayoutPanel1 = new TableLayoutPanel();
@@ -270,11 +270,11 @@ namespace PrinoVex.ExportMigration
             this.panel3.Size = new Size(200, 170);
             this.panel3.TabIndex = 3;
             // 
-            // FendeVoTip
+            // ToolTipForm
             // 
             this.AutoScaleDimensions = new SizeF(7F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.Text = "FendeVoTip";
+            this.Text = "ToolTipForm";
             this.ClientSize = new Size(200, 228);
             this.ControlBox = false;
             this.Controls.Add(this.panel3);
@@ -285,10 +285,10 @@ namespace PrinoVex.ExportMigration
             this.Icon = (Icon)resources.GetObject("$this.Icon");
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "FendeVoTip";
+            this.Name = "ToolTipForm";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Load += new EventHandler(this.FendeVoTip_Load);
+            this.Load += new EventHandler(this.ToolTipForm_Load);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             this.tableLayoutPanel1.ResumeLayout(false);
