@@ -1,121 +1,64 @@
 namespace PrinoVex.UIFramework
 {
+    using System.ComponentModel;
+    using System.Reflection;
     using System.Windows.Forms;
 
-    public class XPListViewItemCollection : ListView.ListViewItemCollection
+    public class XPListView : ListView
     {
-        public delegate void ItemAddedEventHandler(object sender, ListViewItemEventArgs e);
-        public event ItemAddedEventHandler ItemAdded;
+        private XPListViewItemCollection m_items;
 
-        public delegate void ItemRemovedEventHandler(object sender, ListViewItemEventArgs e);
-        public event ItemRemovedEventHandler ItemRemoved;
-
-        public XPListViewItemCollection(XPListView owner)
-            : base(owner)
+        public XPListView()
         {
-
+            m_items = new XPListViewItemCollection(this);
+            // Mono's ListView shows the items of a collection of its own: make it this one
+            FieldInfo fldItems = typeof(ListView).GetField("items", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (fldItems != null && fldItems.FieldType == typeof(ListView.ListViewItemCollection))
+                fldItems.SetValue(this, m_items);
         }
 
-        public XPListViewItem Add(XPListViewItem item)
+        public new XPListViewItemCollection Items
         {
-            XPListViewItem listViewItem =
-              (XPListViewItem)base.Add(item);
-            ListViewAPI.AddItemToGroup((XPListView)listViewItem.ListView,
-              listViewItem.Index, listViewItem.GroupIndex);
-            if (this.ItemAdded != null)
-                this.ItemAdded(this, new ListViewItemEventArgs(listViewItem));
-            return listViewItem;
-        }
-
-        public XPListViewItem Add(string text)
-        {
-            var item = new XPListViewItem(text);
-            return this.Add(item);
-        }
-
-        public XPListViewItem Add(string text, int imageIndex, int groupindex)
-        {
-            var item = new XPListViewItem(text, imageIndex, groupindex);
-            return this.Add(item);
-        }
-
-        public void AddRange(XPListViewItem[] values)
-        {
-            base.AddRange(values);
-            foreach (XPListViewItem item in values)
-            {
-                ListViewAPI.AddItemToGroup((XPListView)item.ListView, item.Index, item.GroupIndex);
-                if (this.ItemAdded != null)
-                    this.ItemAdded(this, new ListViewItemEventArgs(item));
-            }
-        }
-
-        public bool Contains(XPListViewItem item)
-        {
-            return base.Contains(item);
-        }
-
-        public int IndexOf(XPListViewItem item)
-        {
-            return base.IndexOf(item);
-        }
-
-        public XPListViewItem Insert(int index, XPListViewItem item)
-        {
-            XPListViewItem listViewItem =
-              (XPListViewItem)base.Insert(index, item);
-            ListViewAPI.AddItemToGroup((XPListView)listViewItem.ListView,
-              listViewItem.Index, listViewItem.GroupIndex);
-            if (this.ItemAdded != null)
-                this.ItemAdded(this, new ListViewItemEventArgs(listViewItem));
-            return listViewItem;
-        }
-
-        public new XPListViewItem this[int displayIndex]
-        {
-            get
-            {
-                return (XPListViewItem)base[displayIndex];
-            }
-            set
-            {
-                base[displayIndex] = value;
-            }
-        }
-
-        public void Remove(XPListViewItem item)
-        {
-            if (this.ItemRemoved != null)
-                this.ItemRemoved(this, new ListViewItemEventArgs(item));
-            base.Remove(item);
-        }
-
-        public void CopyTo(XPListViewItem[] array, int index)
-        {
-            base.CopyTo(array, index);
+            get { return m_items; }
         }
     }
 
-    public class ListViewItemEventArgs : System.EventArgs
+    public class XPListViewItem : ListViewItem
     {
-        private XPListViewItem mItem;
-        public ListViewItemEventArgs(XPListViewItem item)
+        private int m_groupIndex;
+
+        public XPListViewItem()
         {
-            this.mItem = new XPListViewItem();
-            this.mItem = item;
         }
 
-        public XPListViewItem Item
+        public XPListViewItem(string text)
+            : base(text)
         {
-            get
-            {
-                return this.mItem;
-            }
-            set
-            {
-                this.mItem = value;
-            }
         }
 
+        public XPListViewItem(string text, int imageIndex, int groupIndex)
+            : base(text, imageIndex)
+        {
+            m_groupIndex = groupIndex;
+        }
+
+        public int GroupIndex
+        {
+            get { return m_groupIndex; }
+            set { m_groupIndex = value; }
+        }
+    }
+
+    public static class ListViewAPI
+    {
+        public static void AddItemToGroup(XPListView listView, int itemIndex, int groupIndex)
+        {
+            if (groupIndex >= 0 && groupIndex < listView.Groups.Count)
+                listView.Groups[groupIndex].Items.Add(listView.Items[itemIndex]);
+        }
+    }
+
+    public class XPListViewGroupConverter : TypeConverter
+    {
     }
 }
