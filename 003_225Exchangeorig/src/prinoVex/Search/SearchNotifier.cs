@@ -11,7 +11,7 @@ namespace PrinoVex
     internal class SearchNotifier
     {
         private Queue m_queueList;
-        private ArrayList m_listFies;
+        private ArrayList m_listFiles;
         private static EventWaitHandle eventHandler = new AutoResetEvent(false);
         private object Locker;
         private object LockUI;
@@ -22,7 +22,7 @@ namespace PrinoVex
         {
             ExceptionLogger.ConfigureLogFile();
             m_queueList = new Queue();
-            m_listFies = new ArrayList();
+            m_listFiles = new ArrayList();
             Locker = new object();
             LockUI = new object();
 
@@ -44,7 +44,7 @@ namespace PrinoVex
                         try
                         {
                             tmpFileName = p_filelist[i].ToString();
-                            m_listFies.Add(tmpFileName.ToString());
+                            m_listFiles.Add(tmpFileName.ToString());
                             if (!m_queueList.Contains(tmpFileName))
                             {
                                 m_queueList.Enqueue(tmpFileName);
