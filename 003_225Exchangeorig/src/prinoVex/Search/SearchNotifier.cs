@@ -12,7 +12,7 @@ namespace PrinoVex
     {
         private Queue m_queueList;
         private ArrayList m_listFiles;
-        private static EventWaitHandle eventHandler = new AutoResetEvent(false);
+        private static EventWaitHandle eventHandle = new AutoResetEvent(false);
         private object Locker;
         private object LockUI;
 
@@ -29,7 +29,7 @@ namespace PrinoVex
             Thread tdUpdateFileUI = new Thread(UpdateUI);
             tdUpdateFileUI.IsBackground = true;
             tdUpdateFileUI.Start();
-            eventHandler.Set();
+            eventHandle.Set();
         }
 
         public void StorePSTList(ArrayList p_filelist)
@@ -48,7 +48,7 @@ namespace PrinoVex
                             if (!m_queueList.Contains(tmpFileName))
                             {
                                 m_queueList.Enqueue(tmpFileName);
-                                eventHandler.Set();
+                                eventHandle.Set();
                             }
                         }
                         catch (Exception ex)
@@ -68,7 +68,7 @@ namespace PrinoVex
         {
             try
             {
-                while (eventHandler.WaitOne())
+                while (eventHandle.WaitOne())
                 {
                     lock (LockUI)
                     {
@@ -122,7 +122,7 @@ namespace PrinoVex
 
                     }
                 }
-            eventHandler.Reset();
+            eventHandle.Reset();
             }
             catch (Exception ex)
             {
@@ -138,7 +138,7 @@ namespace PrinoVex
                 try
                 {
                     m_queueList.Enqueue(searchResult);
-                    eventHandler.Set();
+                    eventHandle.Set();
                 }
                 catch (Exception ex)
                 {
