@@ -11,8 +11,8 @@ namespace PrinoVex
     internal class SearchNotifier
     {
         private Queue m_queueList;
-        private ArrayList m_listFies;
-        private static EventWaitHandle eventHandler = new AutoResetEvent(false);
+        private ArrayList m_listFiles;
+        private static EventWaitHandle eventHandle = new AutoResetEvent(false);
         private object Locker;
         private object LockUI;
 
@@ -22,14 +22,14 @@ namespace PrinoVex
         {
             ExceptionLogger.ConfigureLogFile();
             m_queueList = new Queue();
-            m_listFies = new ArrayList();
+            m_listFiles = new ArrayList();
             Locker = new object();
             LockUI = new object();
 
             Thread tdUpdateFileUI = new Thread(UpdateUI);
             tdUpdateFileUI.IsBackground = true;
             tdUpdateFileUI.Start();
-            eventHandler.Set();
+            eventHandle.Set();
         }
 
         public void StorePSTList(ArrayList p_filelist)
@@ -44,11 +44,11 @@ namespace PrinoVex
                         try
                         {
                             tmpFileName = p_filelist[i].ToString();
-                            m_listFies.Add(tmpFileName.ToString());
+                            m_listFiles.Add(tmpFileName.ToString());
                             if (!m_queueList.Contains(tmpFileName))
                             {
                                 m_queueList.Enqueue(tmpFileName);
-                                eventHandler.Set();
+                                eventHandle.Set();
                             }
                         }
                         catch (Exception ex)
@@ -68,7 +68,7 @@ namespace PrinoVex
         {
             try
             {
-                while (eventHandler.WaitOne())
+                while (eventHandle.WaitOne())
                 {
                     lock (LockUI)
                     {
@@ -122,7 +122,7 @@ namespace PrinoVex
 
                     }
                 }
-            eventHandler.Reset();
+            eventHandle.Reset();
             }
             catch (Exception ex)
             {
@@ -138,7 +138,7 @@ namespace PrinoVex
                 try
                 {
                     m_queueList.Enqueue(searchResult);
-                    eventHandler.Set();
+                    eventHandle.Set();
                 }
                 catch (Exception ex)
                 {
