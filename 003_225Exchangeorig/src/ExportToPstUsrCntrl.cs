@@ -908,7 +908,7 @@ namespace PrinoVex.ExportImportMigration
         {
             try
             {
-                m_objDestinationStore = (RDOPstStore)m_objRdoSession.Stores.AddPSTStore(System.IO.Path.Combine(m_strPathToSave, p_strMailBoxName + ".pst"), 1, p_strMailBoxName);
+                m_objDestinationStore = m_objRdoSession.Stores.AddPSTStore(System.IO.Path.Combine(m_strPathToSave, p_strMailBoxName + ".pst"), 1, p_strMailBoxName);
                 System.Windows.Forms.Application.DoEvents();
 
                 foreach (RDOFolder objSubFolder in m_objDestinationStore.IPMRootFolder.Folders)
@@ -1337,7 +1337,7 @@ namespace PrinoVex.ExportImportMigration
             {
                 if (this.m_ToolTipFrm.InvokeRequired)
                 {
-                    this.m_ToolTipFrm.Invoke((Delegate)new CloseToolTipForm(closeToolTipForm));
+                    this.m_ToolTipFrm.Invoke(new CloseToolTipForm(closeToolTipForm));
                 }
 
                 if (m_ToolTipFrm != null)
