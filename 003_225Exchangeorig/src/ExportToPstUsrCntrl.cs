@@ -652,14 +652,14 @@ namespace PrinoVex.ExportImportMigration
 
             if (iflagexecuteserverquery == 0)
             {
-                serverQuerry_New();
+                serverQuery_New();
             }
         }
 
         /// <summary>
         /// Executes the query on AD.
         /// </summary>
-        private void serverQuerry_New()
+        private void serverQuery_New()
         {
             try
             {
@@ -696,7 +696,7 @@ namespace PrinoVex.ExportImportMigration
                             m_objLogFile.Error("Accessing User Name::");
                         }
 
-                        m_objLogFile.Error("ExportToPstUsrCntrl class serverQuerry_New() (Inner): " + ex.Message);
+                        m_objLogFile.Error("ExportToPstUsrCntrl class serverQuery_New() (Inner): " + ex.Message);
                         m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                     }
                 }
@@ -704,7 +704,7 @@ namespace PrinoVex.ExportImportMigration
             }
             catch (Exception ex)
             {
-                m_objLogFile.Error("ExportToPstUsrCntrl class serverQuerry_New() : " + ex.Message);
+                m_objLogFile.Error("ExportToPstUsrCntrl class serverQuery_New() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                 if (ex.Message.ToString().Contains("An invalid dn syntax has been specified."))
                 {
@@ -1482,7 +1482,7 @@ namespace PrinoVex.ExportImportMigration
         /// <summary>
         /// Get the user primary SMTP address
         /// </summary>
-        private string getUserSMTPAddress(string p_SamAcuntName)
+        private string getUserSMTPAddress(string p_SamAccountName)
         {
             String mailID = null;
             string strdefNamingContext = null;
@@ -1502,7 +1502,7 @@ namespace PrinoVex.ExportImportMigration
                             if (objRootDSE != null)
                             {
 
-                                DirectorySearcher objSearcher = new DirectorySearcher(objRootDSE, "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_SamAcuntName) + "))", null, SearchScope.Subtree);
+                                DirectorySearcher objSearcher = new DirectorySearcher(objRootDSE, "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_SamAccountName) + "))", null, SearchScope.Subtree);
                                 SearchResult objSearchRes = objSearcher.FindOne();
                                 DirectoryEntry objUsers = objSearchRes.GetDirectoryEntry();
                                 mailID = objUsers.Properties["mail"].Value.ToString();
