@@ -881,20 +881,20 @@ namespace PrinoVex.ExportImportMigration
         {
             try
             {
-                int maxWorkerThreads, portThreg, maxPortThreads;
-                System.Threading.ThreadPool.GetAvailableThreads(out portThreg, out maxPortThreads);
+                int availableWorkerThreads, minAvailableWorkerThreads, availablePortThreads;
+                System.Threading.ThreadPool.GetAvailableThreads(out minAvailableWorkerThreads, out availablePortThreads);
 
                 while (true)
                 {
-                    System.Threading.ThreadPool.GetAvailableThreads(out maxWorkerThreads, out maxPortThreads);
+                    System.Threading.ThreadPool.GetAvailableThreads(out availableWorkerThreads, out availablePortThreads);
                     System.Windows.Forms.Application.DoEvents();
-                    if (maxWorkerThreads == 4)
+                    if (availableWorkerThreads == 4)
                     {
                         break;
                     }
 
-                    if (portThreg > maxWorkerThreads)
-                        portThreg = maxWorkerThreads;
+                    if (minAvailableWorkerThreads > availableWorkerThreads)
+                        minAvailableWorkerThreads = availableWorkerThreads;
                 }
             }
             catch (Exception ex)
