@@ -652,14 +652,14 @@ namespace PrinoVex.ExportImportMigration
 
             if (iflagexecuteserverquery == 0)
             {
-                serverQuerry_New();
+                serverQuery_New();
             }
         }
 
         /// <summary>
         /// Executes the query on AD.
         /// </summary>
-        private void serverQuerry_New()
+        private void serverQuery_New()
         {
             try
             {
@@ -696,7 +696,7 @@ namespace PrinoVex.ExportImportMigration
                             m_objLogFile.Error("Accessing User Name::");
                         }
 
-                        m_objLogFile.Error("ExportToPstUsrCntrl class serverQuerry_New() (Inner): " + ex.Message);
+                        m_objLogFile.Error("ExportToPstUsrCntrl class serverQuery_New() (Inner): " + ex.Message);
                         m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                     }
                 }
@@ -704,7 +704,7 @@ namespace PrinoVex.ExportImportMigration
             }
             catch (Exception ex)
             {
-                m_objLogFile.Error("ExportToPstUsrCntrl class serverQuerry_New() : " + ex.Message);
+                m_objLogFile.Error("ExportToPstUsrCntrl class serverQuery_New() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                 if (ex.Message.ToString().Contains("An invalid dn syntax has been specified."))
                 {
@@ -881,20 +881,20 @@ namespace PrinoVex.ExportImportMigration
         {
             try
             {
-                int maxWorkerThreads, portThreg, maxPortThreads;
-                System.Threading.ThreadPool.GetAvailableThreads(out portThreg, out maxPortThreads);
+                int availableWorkerThreads, minAvailableWorkerThreads, availablePortThreads;
+                System.Threading.ThreadPool.GetAvailableThreads(out minAvailableWorkerThreads, out availablePortThreads);
 
                 while (true)
                 {
-                    System.Threading.ThreadPool.GetAvailableThreads(out maxWorkerThreads, out maxPortThreads);
+                    System.Threading.ThreadPool.GetAvailableThreads(out availableWorkerThreads, out availablePortThreads);
                     System.Windows.Forms.Application.DoEvents();
-                    if (maxWorkerThreads == 4)
+                    if (availableWorkerThreads == 4)
                     {
                         break;
                     }
 
-                    if (portThreg > maxWorkerThreads)
-                        portThreg = maxWorkerThreads;
+                    if (minAvailableWorkerThreads > availableWorkerThreads)
+                        minAvailableWorkerThreads = availableWorkerThreads;
                 }
             }
             catch (Exception ex)
@@ -908,7 +908,7 @@ namespace PrinoVex.ExportImportMigration
         {
             try
             {
-                m_objDestinationStore = (RDOPstStore)m_objRdoSession.Stores.AddPSTStore(System.IO.Path.Combine(m_strPathToSave, p_strMailBoxName + ".pst"), 1, p_strMailBoxName);
+                m_objDestinationStore = m_objRdoSession.Stores.AddPSTStore(System.IO.Path.Combine(m_strPathToSave, p_strMailBoxName + ".pst"), 1, p_strMailBoxName);
                 System.Windows.Forms.Application.DoEvents();
 
                 foreach (RDOFolder objSubFolder in m_objDestinationStore.IPMRootFolder.Folders)
@@ -1337,7 +1337,7 @@ namespace PrinoVex.ExportImportMigration
             {
                 if (this.m_ToolTipFrm.InvokeRequired)
                 {
-                    this.m_ToolTipFrm.Invoke((Delegate)new CloseToolTipForm(closeToolTipForm));
+                    this.m_ToolTipFrm.Invoke(new CloseToolTipForm(closeToolTipForm));
                 }
 
                 if (m_ToolTipFrm != null)
@@ -1482,7 +1482,7 @@ namespace PrinoVex.ExportImportMigration
         /// <summary>
         /// Get the user primary SMTP address
         /// </summary>
-        private string getUserSMTPAddress(string p_SamAcuntName)
+        private string getUserSMTPAddress(string p_SamAccountName)
         {
             String mailID = null;
             string strdefNamingContext = null;
@@ -1502,7 +1502,7 @@ namespace PrinoVex.ExportImportMigration
                             if (objRootDSE != null)
                             {
 
-                                DirectorySearcher objSearcher = new DirectorySearcher(objRootDSE, "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_SamAcuntName) + "))", null, SearchScope.Subtree);
+                                DirectorySearcher objSearcher = new DirectorySearcher(objRootDSE, "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_SamAccountName) + "))", null, SearchScope.Subtree);
                                 SearchResult objSearchRes = objSearcher.FindOne();
                                 DirectoryEntry objUsers = objSearchRes.GetDirectoryEntry();
                                 mailID = objUsers.Properties["mail"].Value.ToString();
