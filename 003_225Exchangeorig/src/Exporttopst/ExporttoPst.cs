@@ -419,12 +419,12 @@ namespace PrinoVex.ExportImportMigration
                     if ((folderName.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase) == true))
                         if ((rdoFolderPath.Equals(f_strFolderPath, StringComparison.OrdinalIgnoreCase) == true))
                         {
-                            m_objCurrFolder = (RDOFolder)rdoFolder;
+                            m_objCurrFolder = rdoFolder;
                             break;
                         }
                     if (rdoFolder.Folders.Count > 0)
                     {
-                        getFolderInstance((RDOFolder)rdoFolder, f_strFolderToSearch, f_strFolderPath);
+                        getFolderInstance(rdoFolder, f_strFolderToSearch, f_strFolderPath);
                     }
                 }
             }
@@ -2208,7 +2208,7 @@ namespace PrinoVex.ExportImportMigration
                 {
                     if (rdoFolder.DefaultItemType == 0)
                     {
-                        ((RDOSearchContainersList)m_newSearchFolder.SearchContainers).Add(rdoFolder);
+                        m_newSearchFolder.SearchContainers.Add(rdoFolder);
                     }
                     if (rdoFolder.Folders.Count > 0)
                     {
