@@ -492,33 +492,33 @@ namespace PrinoVex.ExportImportMigration
                     {
                          //copying dumpster items into the pst
                         m_objFirstLevelDestFolder = createDumpsterFolder(objFolder.Name);
-                        RDOMail rdoDeletedtem = null;
+                        RDOMail rdoDeletedItem = null;
 
                         for (int k = 1; k <= m_objDeletedItems.Count; k++)
                         {
                             try
                             {
                                 //copying the mails one by one to pst
-                                rdoDeletedtem = m_objDeletedItems[k];
-                                rdoDeletedtem.CopyTo(m_objFirstLevelDestFolder);
+                                rdoDeletedItem = m_objDeletedItems[k];
+                                rdoDeletedItem.CopyTo(m_objFirstLevelDestFolder);
                             
-                                if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.CONTACT") || rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.DISTLIST"))
+                                if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.CONTACT") || rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.DISTLIST"))
                                 {
                                     m_iContactCnt = m_iContactCnt + 1;
                                 }
-                                else if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.ACTIVITY"))
+                                else if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.ACTIVITY"))
                                 {
                                     m_iJournalCnt = m_iJournalCnt + 1;
                                 }
-                                else if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.TASK") || rdoDeletedtem.MessageClass.ToUpper().Contains("REPORT.IPM.TASK"))
+                                else if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.TASK") || rdoDeletedItem.MessageClass.ToUpper().Contains("REPORT.IPM.TASK"))
                                 {
                                     m_iTasksCnt = m_iTasksCnt + 1;
                                 }
-                                else if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.APPOINTMENT") || rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.SCHEDULE"))
+                                else if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.APPOINTMENT") || rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.SCHEDULE"))
                                 {
                                     m_iCalenderCnt = m_iCalenderCnt + 1;
                                 }
-                                else if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.STICKYNOTE"))
+                                else if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.STICKYNOTE"))
                                 {
                                     m_iNotesCnt = m_iNotesCnt + 1;
                                 }
@@ -1396,9 +1396,9 @@ namespace PrinoVex.ExportImportMigration
             }
         }
 
-        private string getUserSMTPAddress(string p_SamAcuntName)
+        private string getUserSMTPAddress(string p_SamAccountName)
         {
-            string sMTPEmailAcuntName = null;
+            string smtpEmailAccountName = null;
             string domainACNTNM = null;
             try
             {
@@ -1413,11 +1413,11 @@ namespace PrinoVex.ExportImportMigration
                         if (objADAM != null)
                         {
                             DirectorySearcher search = new DirectorySearcher(objADAM,
-                            "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_SamAcuntName) + "))", null, SearchScope.Subtree);
+                            "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_SamAccountName) + "))", null, SearchScope.Subtree);
                             SearchResult objResults = search.FindOne();
                             DirectoryEntry selUser = objResults.GetDirectoryEntry();
 
-                            sMTPEmailAcuntName = selUser.Properties["mail"].Value.ToString();
+                            smtpEmailAccountName = selUser.Properties["mail"].Value.ToString();
                         }
                     }
                 }
@@ -1427,7 +1427,7 @@ namespace PrinoVex.ExportImportMigration
                 m_objLogFile.Error(ex.StackTrace);
             }
 
-            return sMTPEmailAcuntName;
+            return smtpEmailAccountName;
         }
 
         // Escapes the special characters of a value used inside an LDAP search filter
@@ -1973,7 +1973,7 @@ namespace PrinoVex.ExportImportMigration
                         m_objDeletedItems = objFolder.DeletedItems;
                         if (m_objDeletedItems.Count > 0)
                         {
-                            RDOMail rdoDeletedtem = null;
+                            RDOMail rdoDeletedItem = null;
                             try
                             {
                                 m_objFirstLevelDestFolder = createDumpsterFolder(objFolder.Name);
@@ -1982,12 +1982,12 @@ namespace PrinoVex.ExportImportMigration
                                 {
                                     try
                                     {
-                                        rdoDeletedtem = m_objDeletedItems.Item(k);
+                                        rdoDeletedItem = m_objDeletedItems.Item(k);
                                         if (m_bIsDemoVersion && notesCounter > 50)
                                         {
                                             break;
                                         }
-                                        rdoDeletedtem.CopyTo(m_objFirstLevelDestFolder);
+                                        rdoDeletedItem.CopyTo(m_objFirstLevelDestFolder);
                                         notesCounter = notesCounter + 1;
                                         m_iMailCnt = m_iMailCnt + 1;
                                         m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { m_iMailCnt.ToString(), p_strMailboxName });
@@ -2081,7 +2081,7 @@ namespace PrinoVex.ExportImportMigration
                         m_objDeletedItems = objFolder.DeletedItems;
                         if (m_objDeletedItems.Count > 0)
                         {
-                            RDOMail rdoDeletedtem = null;
+                            RDOMail rdoDeletedItem = null;
                             try
                             {
                                 m_objFirstLevelDestFolder = createDumpsterFolder(objFolder.Name);
@@ -2090,13 +2090,13 @@ namespace PrinoVex.ExportImportMigration
                                 {
                                     try
                                     {
-                                        rdoDeletedtem = m_objDeletedItems.Item(k);
+                                        rdoDeletedItem = m_objDeletedItems.Item(k);
                                         if (m_bIsDemoVersion && btnCounter > 50)
                                         {
                                             break;
                                         }
                                         btnCounter = btnCounter + 1;
-                                        rdoDeletedtem.CopyTo(m_objFirstLevelDestFolder);
+                                        rdoDeletedItem.CopyTo(m_objFirstLevelDestFolder);
                                         m_iMailCnt = m_iMailCnt + 1;
                                         m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { m_iMailCnt.ToString(), p_strMailboxName });
                                     }
