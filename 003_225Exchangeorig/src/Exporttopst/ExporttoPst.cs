@@ -52,7 +52,7 @@ namespace PrinoVex.ExportImportMigration
         public bool m_boolTasksChkBx;
         public bool m_boolDeleteEmailsChkBx;
 
-        public bool BoolNotesChkBx1
+        public bool BoolNotesChkBx
         {
             get { return m_boolNotesChkBx; }
             set { m_boolNotesChkBx = value; }
@@ -925,7 +925,7 @@ namespace PrinoVex.ExportImportMigration
             }
         }
 
-        private void getSubFolderItemCount(RDOFolder p_objParentFolder, RDOFolder p_DestParentFolder, bool m_bAllowDumpsterItems)
+        private void getSubFolderItemCount(RDOFolder p_objParentFolder, RDOFolder p_DestParentFolder, bool p_bAllowDumpsterItems)
         {
             //parent folder should be whose folders has to be migrated
             try
@@ -937,7 +937,7 @@ namespace PrinoVex.ExportImportMigration
                     {
                         case 2:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
                                     m_iContactCnt = m_iContactCnt + m_objDeletedItems.Count;
@@ -951,7 +951,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                         case 1:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
 
@@ -966,7 +966,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                         case 4:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
                                     m_iJournalCnt = m_iJournalCnt + m_objDeletedItems.Count;
@@ -980,7 +980,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                         case 3:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
                                     m_iTasksCnt = m_iTasksCnt + m_objDeletedItems.Count;
@@ -994,7 +994,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                         case 5:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
                                     m_iNotesCnt = m_iNotesCnt + m_objDeletedItems.Count;
@@ -1022,7 +1022,7 @@ namespace PrinoVex.ExportImportMigration
                                     m_iMailCnt = m_iMailCnt + objFolder.Items.Count;
                                 }
                                 //To calculate mail count for dumpster mail also
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
 
@@ -1041,7 +1041,7 @@ namespace PrinoVex.ExportImportMigration
                    
                     if (objFolder.Folders.Count > 0)
                     {
-                        getSubFolderItemCount(objFolder, objCurrFolder, m_bAllowDumpsterItems);
+                        getSubFolderItemCount(objFolder, objCurrFolder, p_bAllowDumpsterItems);
                     }
 
                 }
@@ -1224,8 +1224,8 @@ namespace PrinoVex.ExportImportMigration
         /// <param name="p_strMailboxName"></param>
         /// <param name="p_exchangeServerName"></param>
         /// <param name="p_legacyExchangeDN"></param>
-        /// <param name="m_bAllowDumpsterItems"></param>
-        private void logonToExchangeMailbox(string p_strMailboxName, string p_exchangeServerName, string p_legacyExchangeDN, bool m_bAllowDumpsterItems)
+        /// <param name="p_bAllowDumpsterItems"></param>
+        private void logonToExchangeMailbox(string p_strMailboxName, string p_exchangeServerName, string p_legacyExchangeDN, bool p_bAllowDumpsterItems)
         {
             m_iFlgDeleteAftrExport = 0;
                 
@@ -1244,7 +1244,7 @@ namespace PrinoVex.ExportImportMigration
                     m_objExchSession.LogonExchangeMailbox(p_strMailboxName, p_exchangeServerName);
                     try
                     {
-                        string str = m_objExchSession.ExchangeMailboxServerName;
+                        string strMailboxServerName = m_objExchSession.ExchangeMailboxServerName;
                     }
                     catch (Exception)
                     {
@@ -1399,17 +1399,17 @@ namespace PrinoVex.ExportImportMigration
         private string getUserSMTPAddress(string p_SamAccountName)
         {
             string smtpEmailAccountName = null;
-            string domainACNTNM = null;
+            string domainDN = null;
             try
             {
                 DirectoryEntry objADAM = new DirectoryEntry(@"LDAP://rootDSE");
                 if (objADAM != null && objADAM.Properties["defaultNamingContext"].Value != null)
                 {
-                    domainACNTNM = objADAM.Properties["defaultNamingContext"].Value.ToString();
+                    domainDN = objADAM.Properties["defaultNamingContext"].Value.ToString();
 
-                    if (string.IsNullOrEmpty(domainACNTNM) == false)
+                    if (string.IsNullOrEmpty(domainDN) == false)
                     {
-                        objADAM = new DirectoryEntry(@"LDAP://" + domainACNTNM);
+                        objADAM = new DirectoryEntry(@"LDAP://" + domainDN);
                         if (objADAM != null)
                         {
                             DirectorySearcher search = new DirectorySearcher(objADAM,
@@ -2171,12 +2171,12 @@ namespace PrinoVex.ExportImportMigration
                 if (rdoMail.MessageClass != "IPM.Note" && rdoMail.MessageClass != "IPM.Appointment" && rdoMail.MessageClass != "IPM.Task" && rdoMail.MessageClass != "IPM.TaskRequest.Accept" && rdoMail.MessageClass != "IPM.TaskRequest.Decline" && rdoMail.MessageClass != "IPM.TaskRequest" && rdoMail.MessageClass != "IPM.TaskRequest.Update" && rdoMail.MessageClass != "IPM.Contact")
                 {
                     // One file per mailbox: several mailboxes are exported at the same time.
-                    string pstMailBoxPath = Application.StartupPath + "\\import_" + m_strMailboxName + ".msg";
-                    rdoMail.SaveAs(pstMailBoxPath, rdoSaveAsType.olMSG);
+                    string msgFilePath = Application.StartupPath + "\\import_" + m_strMailboxName + ".msg";
+                    rdoMail.SaveAs(msgFilePath, rdoSaveAsType.olMSG);
 
                     RDOMail new_mail = objDestFolder.Items.Add(objDestFolder.DefaultItemType); //outlook mail in pst                                                                                               
 
-                    new_mail.Import(pstMailBoxPath, rdoSaveAsType.olMSG);
+                    new_mail.Import(msgFilePath, rdoSaveAsType.olMSG);
 
                     new_mail.Sent = true;
                     new_mail.Save();
