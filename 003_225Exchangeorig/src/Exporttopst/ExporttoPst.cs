@@ -52,7 +52,7 @@ namespace PrinoVex.ExportImportMigration
         public bool m_boolTasksChkBx;
         public bool m_boolDeleteEmailsChkBx;
 
-        public bool BoolNotesChkBx1
+        public bool BoolNotesChkBx
         {
             get { return m_boolNotesChkBx; }
             set { m_boolNotesChkBx = value; }
@@ -419,12 +419,12 @@ namespace PrinoVex.ExportImportMigration
                     if ((folderName.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase) == true))
                         if ((rdoFolderPath.Equals(f_strFolderPath, StringComparison.OrdinalIgnoreCase) == true))
                         {
-                            m_objCurrFolder = (RDOFolder)rdoFolder;
+                            m_objCurrFolder = rdoFolder;
                             break;
                         }
                     if (rdoFolder.Folders.Count > 0)
                     {
-                        getFolderInstance((RDOFolder)rdoFolder, f_strFolderToSearch, f_strFolderPath);
+                        getFolderInstance(rdoFolder, f_strFolderToSearch, f_strFolderPath);
                     }
                 }
             }
@@ -492,33 +492,33 @@ namespace PrinoVex.ExportImportMigration
                     {
                          //copying dumpster items into the pst
                         m_objFirstLevelDestFolder = createDumpsterFolder(objFolder.Name);
-                        RDOMail rdoDeletedtem = null;
+                        RDOMail rdoDeletedItem = null;
 
                         for (int k = 1; k <= m_objDeletedItems.Count; k++)
                         {
                             try
                             {
                                 //copying the mails one by one to pst
-                                rdoDeletedtem = m_objDeletedItems[k];
-                                rdoDeletedtem.CopyTo(m_objFirstLevelDestFolder);
+                                rdoDeletedItem = m_objDeletedItems[k];
+                                rdoDeletedItem.CopyTo(m_objFirstLevelDestFolder);
                             
-                                if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.CONTACT") || rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.DISTLIST"))
+                                if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.CONTACT") || rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.DISTLIST"))
                                 {
                                     m_iContactCnt = m_iContactCnt + 1;
                                 }
-                                else if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.ACTIVITY"))
+                                else if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.ACTIVITY"))
                                 {
                                     m_iJournalCnt = m_iJournalCnt + 1;
                                 }
-                                else if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.TASK") || rdoDeletedtem.MessageClass.ToUpper().Contains("REPORT.IPM.TASK"))
+                                else if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.TASK") || rdoDeletedItem.MessageClass.ToUpper().Contains("REPORT.IPM.TASK"))
                                 {
                                     m_iTasksCnt = m_iTasksCnt + 1;
                                 }
-                                else if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.APPOINTMENT") || rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.SCHEDULE"))
+                                else if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.APPOINTMENT") || rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.SCHEDULE"))
                                 {
                                     m_iCalenderCnt = m_iCalenderCnt + 1;
                                 }
-                                else if (rdoDeletedtem.MessageClass.ToUpper().Contains("IPM.STICKYNOTE"))
+                                else if (rdoDeletedItem.MessageClass.ToUpper().Contains("IPM.STICKYNOTE"))
                                 {
                                     m_iNotesCnt = m_iNotesCnt + 1;
                                 }
@@ -925,7 +925,7 @@ namespace PrinoVex.ExportImportMigration
             }
         }
 
-        private void getSubFolderItemCount(RDOFolder p_objParentFolder, RDOFolder p_DestParentFolder, bool m_bAllowDumpsterItems)
+        private void getSubFolderItemCount(RDOFolder p_objParentFolder, RDOFolder p_DestParentFolder, bool p_bAllowDumpsterItems)
         {
             //parent folder should be whose folders has to be migrated
             try
@@ -937,7 +937,7 @@ namespace PrinoVex.ExportImportMigration
                     {
                         case 2:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
                                     m_iContactCnt = m_iContactCnt + m_objDeletedItems.Count;
@@ -951,7 +951,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                         case 1:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
 
@@ -966,7 +966,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                         case 4:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
                                     m_iJournalCnt = m_iJournalCnt + m_objDeletedItems.Count;
@@ -980,7 +980,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                         case 3:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
                                     m_iTasksCnt = m_iTasksCnt + m_objDeletedItems.Count;
@@ -994,7 +994,7 @@ namespace PrinoVex.ExportImportMigration
                             }
                         case 5:
                             {
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
                                     m_iNotesCnt = m_iNotesCnt + m_objDeletedItems.Count;
@@ -1022,7 +1022,7 @@ namespace PrinoVex.ExportImportMigration
                                     m_iMailCnt = m_iMailCnt + objFolder.Items.Count;
                                 }
                                 //To calculate mail count for dumpster mail also
-                                if (m_bAllowDumpsterItems == true)
+                                if (p_bAllowDumpsterItems == true)
                                 {
                                     m_objDeletedItems = objFolder.DeletedItems;
 
@@ -1041,7 +1041,7 @@ namespace PrinoVex.ExportImportMigration
                    
                     if (objFolder.Folders.Count > 0)
                     {
-                        getSubFolderItemCount(objFolder, objCurrFolder, m_bAllowDumpsterItems);
+                        getSubFolderItemCount(objFolder, objCurrFolder, p_bAllowDumpsterItems);
                     }
 
                 }
@@ -1224,8 +1224,8 @@ namespace PrinoVex.ExportImportMigration
         /// <param name="p_strMailboxName"></param>
         /// <param name="p_exchangeServerName"></param>
         /// <param name="p_legacyExchangeDN"></param>
-        /// <param name="m_bAllowDumpsterItems"></param>
-        private void logonToExchangeMailbox(string p_strMailboxName, string p_exchangeServerName, string p_legacyExchangeDN, bool m_bAllowDumpsterItems)
+        /// <param name="p_bAllowDumpsterItems"></param>
+        private void logonToExchangeMailbox(string p_strMailboxName, string p_exchangeServerName, string p_legacyExchangeDN, bool p_bAllowDumpsterItems)
         {
             m_iFlgDeleteAftrExport = 0;
                 
@@ -1244,7 +1244,7 @@ namespace PrinoVex.ExportImportMigration
                     m_objExchSession.LogonExchangeMailbox(p_strMailboxName, p_exchangeServerName);
                     try
                     {
-                        string str = m_objExchSession.ExchangeMailboxServerName;
+                        string strMailboxServerName = m_objExchSession.ExchangeMailboxServerName;
                     }
                     catch (Exception)
                     {
@@ -1396,28 +1396,28 @@ namespace PrinoVex.ExportImportMigration
             }
         }
 
-        private string getUserSMTPAddress(string p_SamAcuntName)
+        private string getUserSMTPAddress(string p_SamAccountName)
         {
-            string sMTPEmailAcuntName = null;
-            string domainACNTNM = null;
+            string smtpEmailAccountName = null;
+            string domainDN = null;
             try
             {
                 DirectoryEntry objADAM = new DirectoryEntry(@"LDAP://rootDSE");
                 if (objADAM != null && objADAM.Properties["defaultNamingContext"].Value != null)
                 {
-                    domainACNTNM = objADAM.Properties["defaultNamingContext"].Value.ToString();
+                    domainDN = objADAM.Properties["defaultNamingContext"].Value.ToString();
 
-                    if (string.IsNullOrEmpty(domainACNTNM) == false)
+                    if (string.IsNullOrEmpty(domainDN) == false)
                     {
-                        objADAM = new DirectoryEntry(@"LDAP://" + domainACNTNM);
+                        objADAM = new DirectoryEntry(@"LDAP://" + domainDN);
                         if (objADAM != null)
                         {
                             DirectorySearcher search = new DirectorySearcher(objADAM,
-                            "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_SamAcuntName) + "))", null, SearchScope.Subtree);
+                            "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_SamAccountName) + "))", null, SearchScope.Subtree);
                             SearchResult objResults = search.FindOne();
                             DirectoryEntry selUser = objResults.GetDirectoryEntry();
 
-                            sMTPEmailAcuntName = selUser.Properties["mail"].Value.ToString();
+                            smtpEmailAccountName = selUser.Properties["mail"].Value.ToString();
                         }
                     }
                 }
@@ -1427,7 +1427,7 @@ namespace PrinoVex.ExportImportMigration
                 m_objLogFile.Error(ex.StackTrace);
             }
 
-            return sMTPEmailAcuntName;
+            return smtpEmailAccountName;
         }
 
         // Escapes the special characters of a value used inside an LDAP search filter
@@ -1973,7 +1973,7 @@ namespace PrinoVex.ExportImportMigration
                         m_objDeletedItems = objFolder.DeletedItems;
                         if (m_objDeletedItems.Count > 0)
                         {
-                            RDOMail rdoDeletedtem = null;
+                            RDOMail rdoDeletedItem = null;
                             try
                             {
                                 m_objFirstLevelDestFolder = createDumpsterFolder(objFolder.Name);
@@ -1982,12 +1982,12 @@ namespace PrinoVex.ExportImportMigration
                                 {
                                     try
                                     {
-                                        rdoDeletedtem = m_objDeletedItems.Item(k);
+                                        rdoDeletedItem = m_objDeletedItems.Item(k);
                                         if (m_bIsDemoVersion && notesCounter > 50)
                                         {
                                             break;
                                         }
-                                        rdoDeletedtem.CopyTo(m_objFirstLevelDestFolder);
+                                        rdoDeletedItem.CopyTo(m_objFirstLevelDestFolder);
                                         notesCounter = notesCounter + 1;
                                         m_iMailCnt = m_iMailCnt + 1;
                                         m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { m_iMailCnt.ToString(), p_strMailboxName });
@@ -2081,7 +2081,7 @@ namespace PrinoVex.ExportImportMigration
                         m_objDeletedItems = objFolder.DeletedItems;
                         if (m_objDeletedItems.Count > 0)
                         {
-                            RDOMail rdoDeletedtem = null;
+                            RDOMail rdoDeletedItem = null;
                             try
                             {
                                 m_objFirstLevelDestFolder = createDumpsterFolder(objFolder.Name);
@@ -2090,13 +2090,13 @@ namespace PrinoVex.ExportImportMigration
                                 {
                                     try
                                     {
-                                        rdoDeletedtem = m_objDeletedItems.Item(k);
+                                        rdoDeletedItem = m_objDeletedItems.Item(k);
                                         if (m_bIsDemoVersion && btnCounter > 50)
                                         {
                                             break;
                                         }
                                         btnCounter = btnCounter + 1;
-                                        rdoDeletedtem.CopyTo(m_objFirstLevelDestFolder);
+                                        rdoDeletedItem.CopyTo(m_objFirstLevelDestFolder);
                                         m_iMailCnt = m_iMailCnt + 1;
                                         m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { m_iMailCnt.ToString(), p_strMailboxName });
                                     }
@@ -2171,12 +2171,12 @@ namespace PrinoVex.ExportImportMigration
                 if (rdoMail.MessageClass != "IPM.Note" && rdoMail.MessageClass != "IPM.Appointment" && rdoMail.MessageClass != "IPM.Task" && rdoMail.MessageClass != "IPM.TaskRequest.Accept" && rdoMail.MessageClass != "IPM.TaskRequest.Decline" && rdoMail.MessageClass != "IPM.TaskRequest" && rdoMail.MessageClass != "IPM.TaskRequest.Update" && rdoMail.MessageClass != "IPM.Contact")
                 {
                     // One file per mailbox: several mailboxes are exported at the same time.
-                    string pstMailBoxPath = Application.StartupPath + "\\import_" + m_strMailboxName + ".msg";
-                    rdoMail.SaveAs(pstMailBoxPath, rdoSaveAsType.olMSG);
+                    string msgFilePath = Application.StartupPath + "\\import_" + m_strMailboxName + ".msg";
+                    rdoMail.SaveAs(msgFilePath, rdoSaveAsType.olMSG);
 
                     RDOMail new_mail = objDestFolder.Items.Add(objDestFolder.DefaultItemType); //outlook mail in pst                                                                                               
 
-                    new_mail.Import(pstMailBoxPath, rdoSaveAsType.olMSG);
+                    new_mail.Import(msgFilePath, rdoSaveAsType.olMSG);
 
                     new_mail.Sent = true;
                     new_mail.Save();
@@ -2208,7 +2208,7 @@ namespace PrinoVex.ExportImportMigration
                 {
                     if (rdoFolder.DefaultItemType == 0)
                     {
-                        ((RDOSearchContainersList)m_newSearchFolder.SearchContainers).Add(rdoFolder);
+                        m_newSearchFolder.SearchContainers.Add(rdoFolder);
                     }
                     if (rdoFolder.Folders.Count > 0)
                     {
