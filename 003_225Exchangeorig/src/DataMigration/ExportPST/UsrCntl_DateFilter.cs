@@ -859,7 +859,7 @@ namespace PrinoVex.ExportImportMigration
                             objExportToPstData.ThreadIndex = nCurThread;
                             Interlocked.Increment(ref m_siNumBusy);
                             WaitCallback threadPoolCallback = new WaitCallback(threadCall);
-                            ThreadPool.QueueUserWorkItem(threadPoolCallback, (object)objExportToPstData);
+                            ThreadPool.QueueUserWorkItem(threadPoolCallback, objExportToPstData);
                             nCurThread++;
                         }
                     }
