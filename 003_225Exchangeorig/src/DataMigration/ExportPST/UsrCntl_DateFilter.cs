@@ -628,8 +628,7 @@ namespace PrinoVex.ExportImportMigration
         private void btn_Export_Click_1(object sender, EventArgs e)
         {
             DateTime objFrom = dtp_From.Value;
-            DateTime objTo1 = dtp_To.Value;
-            DateTime objTo = objTo1.AddDays(1);
+            DateTime objTo = dtp_To.Value.AddDays(1);
 
             
             getFromDate(objFrom);
@@ -642,8 +641,7 @@ namespace PrinoVex.ExportImportMigration
                 {
                     chkbx_RcvdInterval.Visible = true;
                 }
-                var siId = 2;
-                m_objStatusReport = new StatusReport(siId);
+                m_objStatusReport = new StatusReport(2);
                 m_objStatusReport.flag_StatusReport = 2;
                 this.Enabled = false;
                 Thread thread = new Thread(parentThread);
