@@ -837,15 +837,15 @@ namespace PrinoVex.ExportImportMigration
                     string[] tempArray = temp.Split(';');
                     if (tempArray != null && tempArray.Length == 3)
                     {
-                        string sGentativePath = tempArray[0].ToString();
+                        string strLegacyExchangeDN = tempArray[0].ToString();
                         string strServerName = tempArray[1].ToString();
                         string strMailboxName = tempArray[2].ToString();
-                        if (!string.IsNullOrEmpty(sGentativePath) && !string.IsNullOrEmpty(strServerName))
+                        if (!string.IsNullOrEmpty(strLegacyExchangeDN) && !string.IsNullOrEmpty(strServerName))
                         {
                             Application.DoEvents();
                             siCount++;
                             ExportToPstThreadData objExportToPstData = new ExportToPstThreadData();
-                            objExportToPstData.legacyExchangeDN = sGentativePath;
+                            objExportToPstData.legacyExchangeDN = strLegacyExchangeDN;
                             objExportToPstData.strMailboxName = strMailboxName;
                             objExportToPstData.strPathToSave = m_strPathToSave;
                             objExportToPstData.strServerName = strServerName;
