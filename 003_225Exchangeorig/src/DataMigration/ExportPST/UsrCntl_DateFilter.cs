@@ -628,8 +628,7 @@ namespace PrinoVex.ExportImportMigration
         private void btn_Export_Click_1(object sender, EventArgs e)
         {
             DateTime objFrom = dtp_From.Value;
-            DateTime objTo1 = dtp_To.Value;
-            DateTime objTo = objTo1.AddDays(1);
+            DateTime objTo = dtp_To.Value.AddDays(1);
 
             
             getFromDate(objFrom);
@@ -642,8 +641,7 @@ namespace PrinoVex.ExportImportMigration
                 {
                     chkbx_RcvdInterval.Visible = true;
                 }
-                var siId = 2;
-                m_objStatusReport = new StatusReport(siId);
+                m_objStatusReport = new StatusReport(2);
                 m_objStatusReport.flag_StatusReport = 2;
                 this.Enabled = false;
                 Thread thread = new Thread(parentThread);
@@ -839,15 +837,15 @@ namespace PrinoVex.ExportImportMigration
                     string[] tempArray = temp.Split(';');
                     if (tempArray != null && tempArray.Length == 3)
                     {
-                        string sGentativePath = tempArray[0].ToString();
+                        string strLegacyExchangeDN = tempArray[0].ToString();
                         string strServerName = tempArray[1].ToString();
                         string strMailboxName = tempArray[2].ToString();
-                        if (!string.IsNullOrEmpty(sGentativePath) && !string.IsNullOrEmpty(strServerName))
+                        if (!string.IsNullOrEmpty(strLegacyExchangeDN) && !string.IsNullOrEmpty(strServerName))
                         {
                             Application.DoEvents();
                             siCount++;
                             ExportToPstThreadData objExportToPstData = new ExportToPstThreadData();
-                            objExportToPstData.legacyExchangeDN = sGentativePath;
+                            objExportToPstData.legacyExchangeDN = strLegacyExchangeDN;
                             objExportToPstData.strMailboxName = strMailboxName;
                             objExportToPstData.strPathToSave = m_strPathToSave;
                             objExportToPstData.strServerName = strServerName;
@@ -859,7 +857,7 @@ namespace PrinoVex.ExportImportMigration
                             objExportToPstData.ThreadIndex = nCurThread;
                             Interlocked.Increment(ref m_siNumBusy);
                             WaitCallback threadPoolCallback = new WaitCallback(threadCall);
-                            ThreadPool.QueueUserWorkItem(threadPoolCallback, (object)objExportToPstData);
+                            ThreadPool.QueueUserWorkItem(threadPoolCallback, objExportToPstData);
                             nCurThread++;
                         }
                     }
