@@ -147,7 +147,7 @@ namespace PrinoVex.ExportImportMigration
                 logOnToExchMailBox(p_strMailboxName, p_strUserOUPath);
 
                 objImpUser = new Impersonator(p_strExchUserName, p_strDomainName, p_strExchPwd);
-                m_objSourceStore = (RDOPstStore)(m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
+                m_objSourceStore = (m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
 
 
 
@@ -874,16 +874,16 @@ namespace PrinoVex.ExportImportMigration
             try
             {
 
-                foreach(RDOFolder2 objSubFolder in ((RDOFolder2)objParentFolder).Folders)
+                foreach(RDOFolder2 objSubFolder in objParentFolder.Folders)
                 {
                     
-                   string p_strFolderPath = ((RDOFolder2)objSubFolder).FolderPath;
+                   string p_strFolderPath = objSubFolder.FolderPath;
                    p_strFolderPath = p_strFolderPath.Replace(m_objExchMailBox.Name, "");
 
                     
-                    if (p_strSourceFolderPath.EndsWith("\\" + ((RDOFolder2)objSubFolder).Name, StringComparison.OrdinalIgnoreCase) && p_strFolderPath.Equals(p_strSourceFolderPath, StringComparison.OrdinalIgnoreCase))
+                    if (p_strSourceFolderPath.EndsWith("\\" + objSubFolder.Name, StringComparison.OrdinalIgnoreCase) && p_strFolderPath.Equals(p_strSourceFolderPath, StringComparison.OrdinalIgnoreCase))
                     {
-                        objFolder = (RDOFolder)objSubFolder;
+                        objFolder = objSubFolder;
                         break;
                     }
                 }
@@ -1349,13 +1349,13 @@ namespace PrinoVex.ExportImportMigration
                     //if searched folder is found then exit from loop.
                     if (p_objSubFolder.Name.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase) && p_strFolderPath.Equals(f_strFolderPath, StringComparison.OrdinalIgnoreCase))
                     {
-                        m_objDestExchFolder = (RDOFolder)p_objSubFolder;
+                        m_objDestExchFolder = p_objSubFolder;
                         break;
                     }
 
                     if (p_objSubFolder.Folders.Count > 0)
                     {
-                        getFolderInstance((RDOFolder)p_objSubFolder, f_strFolderToSearch, f_strFolderPath);
+                        getFolderInstance(p_objSubFolder, f_strFolderToSearch, f_strFolderPath);
                     }
 
                 }
@@ -1775,7 +1775,7 @@ namespace PrinoVex.ExportImportMigration
                 strAttachmentString = strAttachmentString + objEmailItem.Attachments[i].FileName + "-";
             }
             strAttachmentString = strAttachmentString.TrimEnd('-');
-            strFolderPath = ((RDOFolder2)(RDOFolder2)objEmailItem.Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objEmailItem.Parent).FolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
             {
@@ -1869,7 +1869,7 @@ namespace PrinoVex.ExportImportMigration
                 strAttachmentString = strAttachmentString + objEmailItem.Attachments[i].FileName + "-";
             }
             strAttachmentString = strAttachmentString.TrimEnd('-');
-            strFolderPath = ((RDOFolder2)(RDOFolder2)objEmailItem.Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objEmailItem.Parent).FolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
             {
@@ -2029,7 +2029,7 @@ namespace PrinoVex.ExportImportMigration
                 strFileAs = rdoContact.FileAs;
                 strFileAs = strFileAs.Replace("'", "''");
             }                        
-            strFolderPath = ((RDOFolder2)((RDOContactItem)rdoContact).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)rdoContact.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2097,7 +2097,7 @@ namespace PrinoVex.ExportImportMigration
                 strFileAs = rdoContact.FileAs;
                 strFileAs = strFileAs.Replace("'", "''");
             }
-            strFolderPath = ((RDOFolder2)((RDOContactItem)rdoContact).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)rdoContact.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2242,7 +2242,7 @@ namespace PrinoVex.ExportImportMigration
                 DateTime dtM = dt.AddSeconds(0);
                 String strStart = ANSIDateFormat(dtM.Year, dtM.Month, dtM.Day, dtM.Hour, dtM.Minute, dtM.Second, false);
                 
-            strFolderPath = ((RDOFolder2)((RDOJournalItem)objJournalItem).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objJournalItem.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2304,7 +2304,7 @@ namespace PrinoVex.ExportImportMigration
             DateTime dtM = dt.AddSeconds(0);
             String strStart = ANSIDateFormat(dtM.Year, dtM.Month, dtM.Day, dtM.Hour, dtM.Minute, dtM.Second, false);
 
-            strFolderPath = ((RDOFolder2)((RDOJournalItem)objJournalItem).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objJournalItem.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2451,7 +2451,7 @@ namespace PrinoVex.ExportImportMigration
             String strStart = ANSIDateFormat(dt.Year,dt.Month,dt.Day,dt.Hour,dt.Minute,dt.Second,false);
             
 
-            strFolderPath = ((RDOFolder2)((RDOAppointmentItem)objCalenderItem).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objCalenderItem.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2515,7 +2515,7 @@ namespace PrinoVex.ExportImportMigration
             String strStart = ANSIDateFormat(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, false);
 
 
-            strFolderPath = ((RDOFolder2)((RDOAppointmentItem)objCalenderItem).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objCalenderItem.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2542,7 +2542,7 @@ namespace PrinoVex.ExportImportMigration
             try
             {              
               
-                m_objSourceStore = (RDOPstStore)(m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
+                m_objSourceStore = (m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Processing", p_strMailboxName);
                 iteratePSTFoldersTasks(m_objSourceStore.IPMRootFolder);                
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Completed", p_strMailboxName);            
@@ -2672,7 +2672,7 @@ namespace PrinoVex.ExportImportMigration
             DateTime dtM = dt.AddSeconds(0);
             strStart = ANSIDateFormat(dtM.Year, dtM.Month, dtM.Day, dtM.Hour, dtM.Minute, dtM.Second, false);
 
-            strFolderPath = ((RDOFolder2)((RDOTaskItem)rdoTask).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)rdoTask.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2744,7 +2744,7 @@ namespace PrinoVex.ExportImportMigration
             DateTime dtM = dt.AddSeconds(0);
             strStart = ANSIDateFormat(dtM.Year, dtM.Month, dtM.Day, dtM.Hour, dtM.Minute, dtM.Second, false);
 
-              strFolderPath = ((RDOFolder2)((RDOTaskItem)rdoTask).Parent).FolderPath;
+              strFolderPath = ((RDOFolder2)rdoTask.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
