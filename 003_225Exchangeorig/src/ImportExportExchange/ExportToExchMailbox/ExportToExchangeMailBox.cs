@@ -211,7 +211,7 @@ namespace PrinoVex.ExportImportMigration
                 m_objDupRDOSession = new RDOSessionClass();
                 try
                 {
-                    m_objDuplicateStore = m_objDupRDOSession.LogonPstStore(p_strDestPstPath, 2, "Duplicates", null, null);
+                    m_objDuplicateStore = m_objDupRDOSession.LogonPstStore(p_strDestPstPath, rdoStoreType.olStoreUnicode, "Duplicates", null, null);
                 }
                 catch
                 {
@@ -1674,7 +1674,7 @@ namespace PrinoVex.ExportImportMigration
 
                     if (objfolder.DefaultItemType == 0)
                     {
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 6);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderInbox);
                     }
                     
                     if (m_objDestExchFolder != null)
@@ -1954,7 +1954,7 @@ namespace PrinoVex.ExportImportMigration
                             strPstFolderPath = strPstFolderPath.Replace("Contact", ConfigurationManager.AppSettings["ContactAltName"].ToString());
                         }
 
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 10);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderContacts);
                         if (m_objDestExchFolder != null)
                         {
                             Application.DoEvents();
@@ -2173,7 +2173,7 @@ namespace PrinoVex.ExportImportMigration
 
                     if (objfolder.DefaultItemType == 4)
                     {
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 11);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderJournal);
                     }
                     if (m_objDestExchFolder != null)
                     {
@@ -2380,7 +2380,7 @@ namespace PrinoVex.ExportImportMigration
                             strPstFolderPath = strPstFolderPath.Replace("Calendar", ConfigurationManager.AppSettings["CalenderAltName"].ToString());
                         }
 
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 9);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderCalendar);
                         if (m_objDestExchFolder != null)
                         {
                             Application.DoEvents();
@@ -2593,7 +2593,7 @@ namespace PrinoVex.ExportImportMigration
                             strPstFolderPath = strPstFolderPath.Replace("Tasks", ConfigurationManager.AppSettings["TasksAltName"].ToString());
                         }
 
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 13);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderTasks);
                         if (m_objDestExchFolder != null)
                         {
                             Application.DoEvents();
