@@ -756,11 +756,11 @@ namespace PrinoVex.ExportImportMigration
                                 m_objStatusReport.Invoke(new UpdateNotesDelegate(updateNotesStatus), "Completed", p_strMailboxName);
                                 break;
                             case 0:
-                                for (int count2 = 1; count2 <= objSourceFolder2.Items.Count; count2++)
+                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count2].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
