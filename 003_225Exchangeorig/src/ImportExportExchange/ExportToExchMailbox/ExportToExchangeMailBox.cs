@@ -630,35 +630,35 @@ namespace PrinoVex.ExportImportMigration
             {                
                 m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), "Processing", p_strMailboxName);
                 //for each root folder in pst 
-                foreach (object objSourceFolder in m_objSourceStore.IPMRootFolder.Folders)
+                foreach (object objFolder in m_objSourceStore.IPMRootFolder.Folders)
                 {
                     Application.DoEvents();
-                    RDOFolder objSourceFolder2 = (RDOFolder)objSourceFolder;
+                    RDOFolder objSourceFolder = (RDOFolder)objFolder;
                     m_objDestExchFolder = null;
-                    getExistingFolderInstance(m_objExchMailBox.IPMRootFolder, objSourceFolder2.Name, objSourceFolder2.DefaultItemType);
+                    getExistingFolderInstance(m_objExchMailBox.IPMRootFolder, objSourceFolder.Name, objSourceFolder.DefaultItemType);
                     if (m_objDestExchFolder == null)
                     {
-                        objSourceFolder2.CopyTo(m_objExchMailBox.IPMRootFolder);
+                        objSourceFolder.CopyTo(m_objExchMailBox.IPMRootFolder);
 
-                        switch (objSourceFolder2.DefaultItemType)
+                        switch (objSourceFolder.DefaultItemType)
                         {
                             case 2:
-                                m_iContactCnt += objSourceFolder2.Items.Count;
+                                m_iContactCnt += objSourceFolder.Items.Count;
                                 break;
                             case 1:
-                                m_iCalenderCnt += objSourceFolder2.Items.Count;
+                                m_iCalenderCnt += objSourceFolder.Items.Count;
                                 break;
                             case 4:
-                                m_iJournalCnt += objSourceFolder2.Items.Count;
+                                m_iJournalCnt += objSourceFolder.Items.Count;
                                 break;
                             case 3:
-                                m_iTasksCnt += objSourceFolder2.Items.Count;
+                                m_iTasksCnt += objSourceFolder.Items.Count;
                                 break;
                             case 5:
-                                m_iNotesCnt += objSourceFolder2.Items.Count;
+                                m_iNotesCnt += objSourceFolder.Items.Count;
                                 break;
                             case 0:
-                                m_iMailCnt += objSourceFolder2.Items.Count;
+                                m_iMailCnt += objSourceFolder.Items.Count;
                                 break;
                         }
                         Application.DoEvents();
@@ -666,15 +666,15 @@ namespace PrinoVex.ExportImportMigration
                     else
                     {
                         Application.DoEvents();
-                        switch (objSourceFolder2.DefaultItemType)
+                        switch (objSourceFolder.DefaultItemType)
                         {
                             case 2:
                                 m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                          objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                          objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                       }
                                     catch (Exception ex)
                                     {
@@ -682,16 +682,16 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iContactCnt += objSourceFolder2.Items.Count;
+                                m_iContactCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), "Completed", p_strMailboxName);
                                 break;
                             case 1:
                                 m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        RDOMail objApp = objSourceFolder2.Items[count];
+                                        RDOMail objApp = objSourceFolder.Items[count];
                                         copyMail(objApp, m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
@@ -701,16 +701,16 @@ namespace PrinoVex.ExportImportMigration
                                     }
                                 }
 
-                                m_iCalenderCnt += objSourceFolder2.Items.Count;
+                                m_iCalenderCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), "Completed", p_strMailboxName);
                                 break;
                             case 4:
                                 m_objStatusReport.Invoke(new UpdateJournalDelegate(updateJournalStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
@@ -718,16 +718,16 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iJournalCnt += objSourceFolder2.Items.Count;
+                                m_iJournalCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateJournalDelegate(updateJournalStatus), "Completed", p_strMailboxName);
                                 break;
                             case 3:
                                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
@@ -735,16 +735,16 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iTasksCnt += objSourceFolder2.Items.Count;
+                                m_iTasksCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Completed", p_strMailboxName);
                                 break;
                             case 5:
                                 m_objStatusReport.Invoke(new UpdateNotesDelegate(updateNotesStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
@@ -752,15 +752,15 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iNotesCnt += objSourceFolder2.Items.Count;
+                                m_iNotesCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateNotesDelegate(updateNotesStatus), "Completed", p_strMailboxName);
                                 break;
                             case 0:
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
@@ -768,12 +768,12 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iMailCnt += objSourceFolder2.Items.Count;
+                                m_iMailCnt += objSourceFolder.Items.Count;
                                 break;
                         }
-                        if (objSourceFolder2.Folders.Count > 0)
+                        if (objSourceFolder.Folders.Count > 0)
                         {
-                            foreach (RDOFolder objSubFolder in objSourceFolder2.Folders)
+                            foreach (RDOFolder objSubFolder in objSourceFolder.Folders)
                             {
                                 try
                                 {
@@ -787,9 +787,9 @@ namespace PrinoVex.ExportImportMigration
                         }
                         Application.DoEvents();
                     }
-                    if (objSourceFolder2.Folders.Count > 0)
+                    if (objSourceFolder.Folders.Count > 0)
                     {
-                        getSubFolderItemCount(objSourceFolder2);
+                        getSubFolderItemCount(objSourceFolder);
                     }
                 }
                 m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), "Completed", p_strMailboxName);
