@@ -147,7 +147,7 @@ namespace PrinoVex.ExportImportMigration
                 logOnToExchMailBox(p_strMailboxName, p_strUserOUPath);
 
                 objImpUser = new Impersonator(p_strExchUserName, p_strDomainName, p_strExchPwd);
-                m_objSourceStore = (RDOPstStore)(m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
+                m_objSourceStore = (m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
 
 
 
@@ -211,7 +211,7 @@ namespace PrinoVex.ExportImportMigration
                 m_objDupRDOSession = new RDOSessionClass();
                 try
                 {
-                    m_objDuplicateStore = m_objDupRDOSession.LogonPstStore(p_strDestPstPath, 2, "Duplicates", null, null);
+                    m_objDuplicateStore = m_objDupRDOSession.LogonPstStore(p_strDestPstPath, rdoStoreType.olStoreUnicode, "Duplicates", null, null);
                 }
                 catch
                 {
@@ -630,35 +630,35 @@ namespace PrinoVex.ExportImportMigration
             {                
                 m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), "Processing", p_strMailboxName);
                 //for each root folder in pst 
-                foreach (object objSourceFolder in m_objSourceStore.IPMRootFolder.Folders)
+                foreach (object objFolder in m_objSourceStore.IPMRootFolder.Folders)
                 {
                     Application.DoEvents();
-                    RDOFolder objSourceFolder2 = (RDOFolder)objSourceFolder;
+                    RDOFolder objSourceFolder = (RDOFolder)objFolder;
                     m_objDestExchFolder = null;
-                    getExistingFolderInstance(m_objExchMailBox.IPMRootFolder, objSourceFolder2.Name, objSourceFolder2.DefaultItemType);
+                    getExistingFolderInstance(m_objExchMailBox.IPMRootFolder, objSourceFolder.Name, objSourceFolder.DefaultItemType);
                     if (m_objDestExchFolder == null)
                     {
-                        objSourceFolder2.CopyTo(m_objExchMailBox.IPMRootFolder);
+                        objSourceFolder.CopyTo(m_objExchMailBox.IPMRootFolder);
 
-                        switch (objSourceFolder2.DefaultItemType)
+                        switch (objSourceFolder.DefaultItemType)
                         {
                             case 2:
-                                m_iContactCnt += objSourceFolder2.Items.Count;
+                                m_iContactCnt += objSourceFolder.Items.Count;
                                 break;
                             case 1:
-                                m_iCalenderCnt += objSourceFolder2.Items.Count;
+                                m_iCalenderCnt += objSourceFolder.Items.Count;
                                 break;
                             case 4:
-                                m_iJournalCnt += objSourceFolder2.Items.Count;
+                                m_iJournalCnt += objSourceFolder.Items.Count;
                                 break;
                             case 3:
-                                m_iTasksCnt += objSourceFolder2.Items.Count;
+                                m_iTasksCnt += objSourceFolder.Items.Count;
                                 break;
                             case 5:
-                                m_iNotesCnt += objSourceFolder2.Items.Count;
+                                m_iNotesCnt += objSourceFolder.Items.Count;
                                 break;
                             case 0:
-                                m_iMailCnt += objSourceFolder2.Items.Count;
+                                m_iMailCnt += objSourceFolder.Items.Count;
                                 break;
                         }
                         Application.DoEvents();
@@ -666,15 +666,15 @@ namespace PrinoVex.ExportImportMigration
                     else
                     {
                         Application.DoEvents();
-                        switch (objSourceFolder2.DefaultItemType)
+                        switch (objSourceFolder.DefaultItemType)
                         {
                             case 2:
                                 m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                          objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                          objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                       }
                                     catch (Exception ex)
                                     {
@@ -682,16 +682,16 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iContactCnt += objSourceFolder2.Items.Count;
+                                m_iContactCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), "Completed", p_strMailboxName);
                                 break;
                             case 1:
                                 m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        RDOMail objApp = objSourceFolder2.Items[count];
+                                        RDOMail objApp = objSourceFolder.Items[count];
                                         copyMail(objApp, m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
@@ -701,16 +701,16 @@ namespace PrinoVex.ExportImportMigration
                                     }
                                 }
 
-                                m_iCalenderCnt += objSourceFolder2.Items.Count;
+                                m_iCalenderCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), "Completed", p_strMailboxName);
                                 break;
                             case 4:
                                 m_objStatusReport.Invoke(new UpdateJournalDelegate(updateJournalStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
@@ -718,16 +718,16 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iJournalCnt += objSourceFolder2.Items.Count;
+                                m_iJournalCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateJournalDelegate(updateJournalStatus), "Completed", p_strMailboxName);
                                 break;
                             case 3:
                                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
@@ -735,16 +735,16 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iTasksCnt += objSourceFolder2.Items.Count;
+                                m_iTasksCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Completed", p_strMailboxName);
                                 break;
                             case 5:
                                 m_objStatusReport.Invoke(new UpdateNotesDelegate(updateNotesStatus), "Processing", p_strMailboxName);
-                                for (int count = 1; count <= objSourceFolder2.Items.Count; count++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
@@ -752,15 +752,15 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iNotesCnt += objSourceFolder2.Items.Count;
+                                m_iNotesCnt += objSourceFolder.Items.Count;
                                 m_objStatusReport.Invoke(new UpdateNotesDelegate(updateNotesStatus), "Completed", p_strMailboxName);
                                 break;
                             case 0:
-                                for (int count2 = 1; count2 <= objSourceFolder2.Items.Count; count2++)
+                                for (int count = 1; count <= objSourceFolder.Items.Count; count++)
                                 {
                                     try
                                     {
-                                        objSourceFolder2.Items[count2].CopyTo(m_objDestExchFolder);
+                                        objSourceFolder.Items[count].CopyTo(m_objDestExchFolder);
                                     }
                                     catch (Exception ex)
                                     {
@@ -768,12 +768,12 @@ namespace PrinoVex.ExportImportMigration
                                         m_objLogFile.Error("Stack Trace : " + ex.StackTrace);
                                     }
                                 }
-                                m_iMailCnt += objSourceFolder2.Items.Count;
+                                m_iMailCnt += objSourceFolder.Items.Count;
                                 break;
                         }
-                        if (objSourceFolder2.Folders.Count > 0)
+                        if (objSourceFolder.Folders.Count > 0)
                         {
-                            foreach (RDOFolder objSubFolder in objSourceFolder2.Folders)
+                            foreach (RDOFolder objSubFolder in objSourceFolder.Folders)
                             {
                                 try
                                 {
@@ -787,9 +787,9 @@ namespace PrinoVex.ExportImportMigration
                         }
                         Application.DoEvents();
                     }
-                    if (objSourceFolder2.Folders.Count > 0)
+                    if (objSourceFolder.Folders.Count > 0)
                     {
-                        getSubFolderItemCount(objSourceFolder2);
+                        getSubFolderItemCount(objSourceFolder);
                     }
                 }
                 m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), "Completed", p_strMailboxName);
@@ -874,16 +874,16 @@ namespace PrinoVex.ExportImportMigration
             try
             {
 
-                foreach(RDOFolder2 objSubFolder in ((RDOFolder2)objParentFolder).Folders)
+                foreach(RDOFolder2 objSubFolder in objParentFolder.Folders)
                 {
                     
-                   string p_strFolderPath = ((RDOFolder2)objSubFolder).FolderPath;
+                   string p_strFolderPath = objSubFolder.FolderPath;
                    p_strFolderPath = p_strFolderPath.Replace(m_objExchMailBox.Name, "");
 
                     
-                    if (p_strSourceFolderPath.EndsWith("\\" + ((RDOFolder2)objSubFolder).Name, StringComparison.OrdinalIgnoreCase) && p_strFolderPath.Equals(p_strSourceFolderPath, StringComparison.OrdinalIgnoreCase))
+                    if (p_strSourceFolderPath.EndsWith("\\" + objSubFolder.Name, StringComparison.OrdinalIgnoreCase) && p_strFolderPath.Equals(p_strSourceFolderPath, StringComparison.OrdinalIgnoreCase))
                     {
-                        objFolder = (RDOFolder)objSubFolder;
+                        objFolder = objSubFolder;
                         break;
                     }
                 }
@@ -1349,13 +1349,13 @@ namespace PrinoVex.ExportImportMigration
                     //if searched folder is found then exit from loop.
                     if (p_objSubFolder.Name.Equals(f_strFolderToSearch, StringComparison.OrdinalIgnoreCase) && p_strFolderPath.Equals(f_strFolderPath, StringComparison.OrdinalIgnoreCase))
                     {
-                        m_objDestExchFolder = (RDOFolder)p_objSubFolder;
+                        m_objDestExchFolder = p_objSubFolder;
                         break;
                     }
 
                     if (p_objSubFolder.Folders.Count > 0)
                     {
-                        getFolderInstance((RDOFolder)p_objSubFolder, f_strFolderToSearch, f_strFolderPath);
+                        getFolderInstance(p_objSubFolder, f_strFolderToSearch, f_strFolderPath);
                     }
 
                 }
@@ -1674,7 +1674,7 @@ namespace PrinoVex.ExportImportMigration
 
                     if (objfolder.DefaultItemType == 0)
                     {
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 6);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderInbox);
                     }
                     
                     if (m_objDestExchFolder != null)
@@ -1775,7 +1775,7 @@ namespace PrinoVex.ExportImportMigration
                 strAttachmentString = strAttachmentString + objEmailItem.Attachments[i].FileName + "-";
             }
             strAttachmentString = strAttachmentString.TrimEnd('-');
-            strFolderPath = ((RDOFolder2)(RDOFolder2)objEmailItem.Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objEmailItem.Parent).FolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
             {
@@ -1869,7 +1869,7 @@ namespace PrinoVex.ExportImportMigration
                 strAttachmentString = strAttachmentString + objEmailItem.Attachments[i].FileName + "-";
             }
             strAttachmentString = strAttachmentString.TrimEnd('-');
-            strFolderPath = ((RDOFolder2)(RDOFolder2)objEmailItem.Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objEmailItem.Parent).FolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
             {
@@ -1954,7 +1954,7 @@ namespace PrinoVex.ExportImportMigration
                             strPstFolderPath = strPstFolderPath.Replace("Contact", ConfigurationManager.AppSettings["ContactAltName"].ToString());
                         }
 
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 10);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderContacts);
                         if (m_objDestExchFolder != null)
                         {
                             Application.DoEvents();
@@ -2029,7 +2029,7 @@ namespace PrinoVex.ExportImportMigration
                 strFileAs = rdoContact.FileAs;
                 strFileAs = strFileAs.Replace("'", "''");
             }                        
-            strFolderPath = ((RDOFolder2)((RDOContactItem)rdoContact).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)rdoContact.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2097,7 +2097,7 @@ namespace PrinoVex.ExportImportMigration
                 strFileAs = rdoContact.FileAs;
                 strFileAs = strFileAs.Replace("'", "''");
             }
-            strFolderPath = ((RDOFolder2)((RDOContactItem)rdoContact).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)rdoContact.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2173,7 +2173,7 @@ namespace PrinoVex.ExportImportMigration
 
                     if (objfolder.DefaultItemType == 4)
                     {
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 11);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderJournal);
                     }
                     if (m_objDestExchFolder != null)
                     {
@@ -2242,7 +2242,7 @@ namespace PrinoVex.ExportImportMigration
                 DateTime dtM = dt.AddSeconds(0);
                 String strStart = ANSIDateFormat(dtM.Year, dtM.Month, dtM.Day, dtM.Hour, dtM.Minute, dtM.Second, false);
                 
-            strFolderPath = ((RDOFolder2)((RDOJournalItem)objJournalItem).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objJournalItem.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2304,7 +2304,7 @@ namespace PrinoVex.ExportImportMigration
             DateTime dtM = dt.AddSeconds(0);
             String strStart = ANSIDateFormat(dtM.Year, dtM.Month, dtM.Day, dtM.Hour, dtM.Minute, dtM.Second, false);
 
-            strFolderPath = ((RDOFolder2)((RDOJournalItem)objJournalItem).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objJournalItem.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2380,7 +2380,7 @@ namespace PrinoVex.ExportImportMigration
                             strPstFolderPath = strPstFolderPath.Replace("Calendar", ConfigurationManager.AppSettings["CalenderAltName"].ToString());
                         }
 
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 9);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderCalendar);
                         if (m_objDestExchFolder != null)
                         {
                             Application.DoEvents();
@@ -2451,7 +2451,7 @@ namespace PrinoVex.ExportImportMigration
             String strStart = ANSIDateFormat(dt.Year,dt.Month,dt.Day,dt.Hour,dt.Minute,dt.Second,false);
             
 
-            strFolderPath = ((RDOFolder2)((RDOAppointmentItem)objCalenderItem).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objCalenderItem.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2515,7 +2515,7 @@ namespace PrinoVex.ExportImportMigration
             String strStart = ANSIDateFormat(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, false);
 
 
-            strFolderPath = ((RDOFolder2)((RDOAppointmentItem)objCalenderItem).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)objCalenderItem.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2542,7 +2542,7 @@ namespace PrinoVex.ExportImportMigration
             try
             {              
               
-                m_objSourceStore = (RDOPstStore)(m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
+                m_objSourceStore = (m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Processing", p_strMailboxName);
                 iteratePSTFoldersTasks(m_objSourceStore.IPMRootFolder);                
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Completed", p_strMailboxName);            
@@ -2593,7 +2593,7 @@ namespace PrinoVex.ExportImportMigration
                             strPstFolderPath = strPstFolderPath.Replace("Tasks", ConfigurationManager.AppSettings["TasksAltName"].ToString());
                         }
 
-                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, 13);
+                        m_objDestExchFolder = createFolders(m_objExchMailBox.IPMRootFolder, strPstFolderPath, (int)rdoDefaultFolders.olFolderTasks);
                         if (m_objDestExchFolder != null)
                         {
                             Application.DoEvents();
@@ -2672,7 +2672,7 @@ namespace PrinoVex.ExportImportMigration
             DateTime dtM = dt.AddSeconds(0);
             strStart = ANSIDateFormat(dtM.Year, dtM.Month, dtM.Day, dtM.Hour, dtM.Minute, dtM.Second, false);
 
-            strFolderPath = ((RDOFolder2)((RDOTaskItem)rdoTask).Parent).FolderPath;
+            strFolderPath = ((RDOFolder2)rdoTask.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
@@ -2744,7 +2744,7 @@ namespace PrinoVex.ExportImportMigration
             DateTime dtM = dt.AddSeconds(0);
             strStart = ANSIDateFormat(dtM.Year, dtM.Month, dtM.Day, dtM.Hour, dtM.Minute, dtM.Second, false);
 
-              strFolderPath = ((RDOFolder2)((RDOTaskItem)rdoTask).Parent).FolderPath;
+              strFolderPath = ((RDOFolder2)rdoTask.Parent).FolderPath;
             String strPath = strFolderPath;
             strFolderPath = strFolderPath.TrimStart('\\');
             if (strFolderPath.IndexOf('\\') > 0)
