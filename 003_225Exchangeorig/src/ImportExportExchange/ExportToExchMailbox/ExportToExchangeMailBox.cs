@@ -147,7 +147,7 @@ namespace PrinoVex.ExportImportMigration
                 logOnToExchMailBox(p_strMailboxName, p_strUserOUPath);
 
                 objImpUser = new Impersonator(p_strExchUserName, p_strDomainName, p_strExchPwd);
-                m_objSourceStore = (m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
+                m_objSourceStore = m_objRdoSession.Stores.AddPSTStore(p_strPstPath, 1, "");
 
 
 
@@ -2542,7 +2542,7 @@ namespace PrinoVex.ExportImportMigration
             try
             {              
               
-                m_objSourceStore = (m_objRdoSession.Stores).AddPSTStore(p_strPstPath, 1, "");
+                m_objSourceStore = m_objRdoSession.Stores.AddPSTStore(p_strPstPath, 1, "");
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Processing", p_strMailboxName);
                 iteratePSTFoldersTasks(m_objSourceStore.IPMRootFolder);                
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), "Completed", p_strMailboxName);            
