@@ -244,7 +244,7 @@ namespace ExchangeExport.Tests
                 using (ExchangeDtlsForm details = new ExchangeDtlsForm())
                 {
                     details.ShowDialog();
-                    Assert.False(details.m_bIsSuccessfull);
+                    Assert.False(details.m_bIsSuccessful);
                     Assert.Contains(check[2], closer.All);
                 }
             }

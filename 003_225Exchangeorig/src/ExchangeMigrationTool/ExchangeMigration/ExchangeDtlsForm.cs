@@ -24,7 +24,7 @@ namespace PrinoVex.ExportImportMigration
         public string m_strHomeMDBPath;
         public string m_strHomeMTAPath;
         public string m_strExchHomeServerName;
-        public bool m_bIsSuccessfull;
+        public bool m_bIsSuccessful;
         #endregion
 
         private string strSrzFilename = " PrinoVexImportSerialization.txt ";
@@ -154,7 +154,7 @@ namespace PrinoVex.ExportImportMigration
                         m_strHomeMDBPath = objCheck.m_strHomeMDBPath;
                         m_strHomeMTAPath = objCheck.m_strHomeMTAPath;
                         m_strExchHomeServerName = objCheck.m_strExchHomeServerName;
-                        m_bIsSuccessfull = true;
+                        m_bIsSuccessful = true;
                         this.Close();
                         return;
                     case "SERVER_NAME_NOT_FOUND":
@@ -187,7 +187,7 @@ namespace PrinoVex.ExportImportMigration
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            m_bIsSuccessfull = false;
+            m_bIsSuccessful = false;
             this.Close();
         }
     }

@@ -279,7 +279,7 @@ namespace PrinoVex.ExportImportMigration
                 ExchangeDtlsForm objExchdtlsFrm = new ExchangeDtlsForm();
                 objExchdtlsFrm.ShowDialog();
                 
-                if (!objExchdtlsFrm.m_bIsSuccessfull)
+                if (!objExchdtlsFrm.m_bIsSuccessful)
                 {
                     objExchdtlsFrm.Close();
                     return;
@@ -799,7 +799,7 @@ namespace PrinoVex.ExportImportMigration
                     objExchdtlsFrm = new ExchangeDtlsForm();
                     objExchdtlsFrm.ShowDialog();
 
-                    if (!objExchdtlsFrm.m_bIsSuccessfull)
+                    if (!objExchdtlsFrm.m_bIsSuccessful)
                     {
                         objExchdtlsFrm.Close();
                         return;
