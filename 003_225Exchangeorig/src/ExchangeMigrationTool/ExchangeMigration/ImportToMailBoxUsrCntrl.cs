@@ -255,7 +255,7 @@ namespace PrinoVex.ExportImportMigration
         }
         private void btnCreateUser_Click(object sender, EventArgs e)
         {
-            bool blMailboxExists = false;
+            bool blMailboxNameMissing = false;
             Application.DoEvents();
             try
             {
@@ -264,8 +264,8 @@ namespace PrinoVex.ExportImportMigration
                     MessageBox.Show("Please select one or more MS Outlook PST file(s) to import.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                blMailboxExists = checkMailBoxNames();
-                if (blMailboxExists)
+                blMailboxNameMissing = checkMailBoxNames();
+                if (blMailboxNameMissing)
                 {
                     MessageBox.Show("Please enter the mailbox names in the table corresponding to each PST name.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
@@ -753,7 +753,7 @@ namespace PrinoVex.ExportImportMigration
         private void btn_Import_Click(object sender, EventArgs e)
         {
             btn_prev.Enabled = false;
-            bool blMailboxExists = false;
+            bool blMailboxNameMissing = false;
             int flag = 0;
             try
             {
@@ -771,8 +771,8 @@ namespace PrinoVex.ExportImportMigration
                         MessageBox.Show("Please select one or more MS Outlook PST file(s) to import.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    blMailboxExists = checkMailBoxNames();
-                    if (blMailboxExists)
+                    blMailboxNameMissing = checkMailBoxNames();
+                    if (blMailboxNameMissing)
                     {
                         MessageBox.Show("please enter the mailbox names in the table corresponding to each pst name.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
