@@ -140,7 +140,7 @@ namespace PrinoVex.ExportImportMigration
             {
                 Application.DoEvents();
                 arryDuplicateFilesinFldrs = new ArrayList();
-                int duplcate = 0;
+                int duplicate = 0;
                 PSTFolderBrowserDlg.ShowDialog();
                 if (PSTFolderBrowserDlg.SelectedPath == "")
                 {
@@ -162,7 +162,7 @@ namespace PrinoVex.ExportImportMigration
                     if (blAdded)
                     {
                         arryDuplicateFilesinFldrs.Add(Path.GetFileName(strPstPath));
-                        duplcate = 1;
+                        duplicate = 1;
                     }
                     else
                     {
@@ -171,7 +171,7 @@ namespace PrinoVex.ExportImportMigration
                     }
                 }
                 Application.DoEvents();
-                if (duplcate == 1)
+                if (duplicate == 1)
                 {
                     m_strduplicatefile = null;
                     for (int i = 0; i < arryDuplicateFilesinFldrs.Count; i++)
@@ -602,7 +602,7 @@ namespace PrinoVex.ExportImportMigration
             {
                 Application.DoEvents();
                 arryDuplicateFiles = new ArrayList();
-                int duplcate = 0;
+                int duplicate = 0;
                 for (int pstCnt = 0; pstCnt < p_strPstName.Length; pstCnt++)
                 {
                     
@@ -629,7 +629,7 @@ namespace PrinoVex.ExportImportMigration
                                 {
                                     arryDuplicateFiles.Add(path);
                                     blAdded = true;
-                                    duplcate = 1;
+                                    duplicate = 1;
                                 }
                             }
                             if (!blAdded)
@@ -646,7 +646,7 @@ namespace PrinoVex.ExportImportMigration
                     }
                 }
 
-                if (duplcate == 1)
+                if (duplicate == 1)
                 {
                     m_strduplicatefile = null;
                     for (int i = 0; i < arryDuplicateFiles.Count; i++)
