@@ -760,8 +760,8 @@ namespace PrinoVex.ExportImportMigration
                 if (chk_RmvDuplcate.Checked)
                 {
                     string strLogFile = @"\Duplicate Report";
-                    string strSrzFilename = Application.StartupPath + strLogFile + ".csv";
-                    strmWr = new StreamWriter(strSrzFilename, true);
+                    string strReportFilename = Application.StartupPath + strLogFile + ".csv";
+                    strmWr = new StreamWriter(strReportFilename, true);
                     strmWr.WriteLine("FolderPath,Subject,SenderEmailAddress");
                     flag = 1;
                 }
