@@ -754,7 +754,7 @@ namespace PrinoVex.ExportImportMigration
         {
             btn_prev.Enabled = false;
             bool blMailboxNameMissing = false;
-            int flag = 0;
+            int iflgDuplicateReport = 0;
             try
             {
                 if (chk_RmvDuplcate.Checked)
@@ -763,7 +763,7 @@ namespace PrinoVex.ExportImportMigration
                     string strReportFilename = Application.StartupPath + strLogFile + ".csv";
                     strmWr = new StreamWriter(strReportFilename, true);
                     strmWr.WriteLine("FolderPath,Subject,SenderEmailAddress");
-                    flag = 1;
+                    iflgDuplicateReport = 1;
                 }
                 Application.DoEvents();
                 if (dgViewForPSTColl.Rows.Count == 0)
@@ -860,7 +860,7 @@ namespace PrinoVex.ExportImportMigration
             }
             finally
             {
-                if (flag == 1)
+                if (iflgDuplicateReport == 1)
                 {
                     strmWr.Close();
                 }
