@@ -140,7 +140,7 @@ namespace PrinoVex.ExportImportMigration
             {
                 Application.DoEvents();
                 arryDuplicateFilesinFldrs = new ArrayList();
-                int duplcate = 0;
+                int duplicate = 0;
                 PSTFolderBrowserDlg.ShowDialog();
                 if (PSTFolderBrowserDlg.SelectedPath == "")
                 {
@@ -162,7 +162,7 @@ namespace PrinoVex.ExportImportMigration
                     if (blAdded)
                     {
                         arryDuplicateFilesinFldrs.Add(Path.GetFileName(strPstPath));
-                        duplcate = 1;
+                        duplicate = 1;
                     }
                     else
                     {
@@ -171,7 +171,7 @@ namespace PrinoVex.ExportImportMigration
                     }
                 }
                 Application.DoEvents();
-                if (duplcate == 1)
+                if (duplicate == 1)
                 {
                     m_strduplicatefile = null;
                     for (int i = 0; i < arryDuplicateFilesinFldrs.Count; i++)
@@ -255,7 +255,7 @@ namespace PrinoVex.ExportImportMigration
         }
         private void btnCreateUser_Click(object sender, EventArgs e)
         {
-            bool blMailboxExists = false;
+            bool blMailboxNameMissing = false;
             Application.DoEvents();
             try
             {
@@ -264,8 +264,8 @@ namespace PrinoVex.ExportImportMigration
                     MessageBox.Show("Please select one or more MS Outlook PST file(s) to import.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                blMailboxExists = checkMailBoxNames();
-                if (blMailboxExists)
+                blMailboxNameMissing = checkMailBoxNames();
+                if (blMailboxNameMissing)
                 {
                     MessageBox.Show("Please enter the mailbox names in the table corresponding to each PST name.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
@@ -279,7 +279,7 @@ namespace PrinoVex.ExportImportMigration
                 ExchangeDtlsForm objExchdtlsFrm = new ExchangeDtlsForm();
                 objExchdtlsFrm.ShowDialog();
                 
-                if (!objExchdtlsFrm.m_bIsSuccessfull)
+                if (!objExchdtlsFrm.m_bIsSuccessful)
                 {
                     objExchdtlsFrm.Close();
                     return;
@@ -602,7 +602,7 @@ namespace PrinoVex.ExportImportMigration
             {
                 Application.DoEvents();
                 arryDuplicateFiles = new ArrayList();
-                int duplcate = 0;
+                int duplicate = 0;
                 for (int pstCnt = 0; pstCnt < p_strPstName.Length; pstCnt++)
                 {
                     
@@ -629,7 +629,7 @@ namespace PrinoVex.ExportImportMigration
                                 {
                                     arryDuplicateFiles.Add(path);
                                     blAdded = true;
-                                    duplcate = 1;
+                                    duplicate = 1;
                                 }
                             }
                             if (!blAdded)
@@ -646,7 +646,7 @@ namespace PrinoVex.ExportImportMigration
                     }
                 }
 
-                if (duplcate == 1)
+                if (duplicate == 1)
                 {
                     m_strduplicatefile = null;
                     for (int i = 0; i < arryDuplicateFiles.Count; i++)
@@ -753,17 +753,17 @@ namespace PrinoVex.ExportImportMigration
         private void btn_Import_Click(object sender, EventArgs e)
         {
             btn_prev.Enabled = false;
-            bool blMailboxExists = false;
-            int flag = 0;
+            bool blMailboxNameMissing = false;
+            int iflgDuplicateReport = 0;
             try
             {
                 if (chk_RmvDuplcate.Checked)
                 {
                     string strLogFile = @"\Duplicate Report";
-                    string strSrzFilename = Application.StartupPath + strLogFile + ".csv";
-                    strmWr = new StreamWriter(strSrzFilename, true);
+                    string strReportFilename = Application.StartupPath + strLogFile + ".csv";
+                    strmWr = new StreamWriter(strReportFilename, true);
                     strmWr.WriteLine("FolderPath,Subject,SenderEmailAddress");
-                    flag = 1;
+                    iflgDuplicateReport = 1;
                 }
                 Application.DoEvents();
                 if (dgViewForPSTColl.Rows.Count == 0)
@@ -771,8 +771,8 @@ namespace PrinoVex.ExportImportMigration
                         MessageBox.Show("Please select one or more MS Outlook PST file(s) to import.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    blMailboxExists = checkMailBoxNames();
-                    if (blMailboxExists)
+                    blMailboxNameMissing = checkMailBoxNames();
+                    if (blMailboxNameMissing)
                     {
                         MessageBox.Show("please enter the mailbox names in the table corresponding to each pst name.", MessageClass.strAppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
@@ -799,7 +799,7 @@ namespace PrinoVex.ExportImportMigration
                     objExchdtlsFrm = new ExchangeDtlsForm();
                     objExchdtlsFrm.ShowDialog();
 
-                    if (!objExchdtlsFrm.m_bIsSuccessfull)
+                    if (!objExchdtlsFrm.m_bIsSuccessful)
                     {
                         objExchdtlsFrm.Close();
                         return;
@@ -860,7 +860,7 @@ namespace PrinoVex.ExportImportMigration
             }
             finally
             {
-                if (flag == 1)
+                if (iflgDuplicateReport == 1)
                 {
                     strmWr.Close();
                 }
